@@ -1,0 +1,27 @@
+using CheckDrive.Model.Scan;
+using CheckDrive.Services;
+using CheckDrive.ViewModel.ViewModels;
+using System.Threading.Tasks;
+
+namespace CheckDrive.Interfaces
+{
+    public interface IScanService
+    {
+        event ScanService.NewLineEventHandler OnScanProgressUpdated;
+
+        event ScanConfigurationEventHandler OnScanStarted;
+
+        event ScanService.ScanResultEventHandler OnScanFinished;
+
+        bool ScheduledScanRunning { get; }
+
+        void SetLastScannedDateTime(DrivePartitionViewModel vm);
+
+        void QueueScan(ScanConfiguration sc);
+
+        /// <summary>
+        /// Returns the scan's result code together with the last output line it produced.
+        /// </summary>
+        Task<(int result, string lastLine)> Scan(ScanConfiguration sc);
+    }
+}

@@ -1,0 +1,9 @@
+namespace CheckDrive.Model.Messages
+{
+    /// <summary>
+    /// Message asking for the main window to be shown.
+    /// </summary>
+    public class ShowApplication
+    {
+    }
+}

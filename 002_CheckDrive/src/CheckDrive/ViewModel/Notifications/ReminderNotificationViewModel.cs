@@ -1,0 +1,34 @@
+using AlbeLix.Commands;
+using CytaLin.Commons.Interfaces;
+using CheckDrive.Model;
+using Easy.MessageHub;
+using System.Windows.Input;
+
+namespace CheckDrive.ViewModel.Notifications
+{
+    /// <summary>
+    /// Reminder notification with only a remind-me-later action besides the base buttons.
+    /// </summary>
+    public class ReminderNotificationViewModel : NotificationViewModel
+    {
+        public ICommand RemindMeLaterCommand { get; }
+
+        public ReminderNotificationViewModel(ICytaLin log, IMessageHub messageHub, NotificationModel notificationModel)
+            : base(log, messageHub, notificationModel)
+        {
+            ShowCloseButton = false;
+            ShowOpenButton = false;
+            RemindMeLaterCommand = new RelayCommand(RemindMeLater);
+        }
+
+        private void RemindMeLater(object obj)
+        {
+            CloseNotification(obj);
+            _log?.Info("Showing reminder notification later");
+            // Moves the last start date forward one day to delay the next reminder. Needs
+            // LastStartDate to be set, or Value throws.
+            App.Settings.LastStartDate = App.Settings.LastStartDate.Value.AddDays(1);
+            App.Settings.Save();
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using AbGui;
+using AbSettings;
+using CheckDrive_WPF.Windows;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media.Imaging;
+
+namespace CheckDrive_WPF
+{
+    /// <summary>
+    /// Interaktionslogik für BuyFormViewer.xaml
+    /// </summary>
+    public partial class BuyFormViewer : AbGui.ShadowedWindow
+    {
+        /// <summary>
+        /// The German image is set only when Language.IsGermanStatic is true; the buy link below
+        /// uses C.L.IsGerman instead.
+        /// </summary>
+        public BuyFormViewer()
+        {
+            this.InitializeComponent();
+            
+            m_yes.Title = C.L.Buy_YesTitle;
+            m_yes.Info = C.L.Buy_YesText;
+
+            m_no.Title = C.L.Buy_NoTitle;
+
+            m_header.MainWindow = this;
+
+            this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+
+            if (Language.IsGermanStatic())
+            {
+                // Changing Image if Language is German.
+                BitmapImage bi3 = new BitmapImage();
+                bi3.BeginInit();
+                bi3.UriSource = new Uri("pack://application:,,,/AbGui;component/Images/max_v2.png");
+                bi3.EndInit();
+                imagePerson.Source = bi3;
+            }
+        }
+
+
+        /// <summary>
+        /// Opens the German or English buy link, then closes the window either way.
+        /// </summary>
+        private void m_yes_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            if (C.L.IsGerman())
+            {
+                Helper.CreateProcess(G.S.BuyLink_de);
+            }
+            else
+            {
+                Helper.CreateProcess(G.S.BuyLink_en);
+            }
+
+            this.Close();
+        }
+
+        private void m_no_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            this.Close();
+        }
+
+
+    }
+}
