@@ -11,7 +11,6 @@ using AlbeLix.Models;
 using AbDefault;
 using AbDefault.Helper;
 using AbDefault.Model;
-using AbDefault.Model.AbstractClasses;
 using AbDefault.Model.TipScreen;
 using AbDefault.ViewModel.Commands;
 using AbLog;
@@ -23,7 +22,6 @@ using CheckDrive.Model;
 using CheckDrive.Services;
 using CheckDrive.View.Windows;
 using CheckDrive.ViewModel.ViewModels;
-using Controller.Loader;
 
 namespace CheckDrive
 {
@@ -50,7 +48,7 @@ namespace CheckDrive
 
         protected override AppInformation CreateAppInformation()
         {
-            return EvaluateCompilerFeatureFlags(AppInformationFactory.Create(Properties.Settings.Default.Properties));
+            return EvaluateCompilerFeatureFlags(AppInformationFactory.Create(CheckDrive.Properties.Settings.Default.Properties));
         }
 
         protected override bool InitializeSingleInstance()

@@ -13,8 +13,6 @@ using AbLog.Commons.Interfaces;
 using AbNotification;
 using AbNotification.Interface;
 using AbNotification.Model;
-using AbRegistration;
-using AbRegistration.Enums;
 using Easy.MessageHub;
 using Hardcodet.Wpf.TaskbarNotification;
 using CheckDrive.Helpers;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using AbAutostartManager.Enum;
-using AbAutostartManager.Interface;
 using AbLog.Commons.Interfaces;
 using CheckDrive.Interfaces;
 using AlbeLix.Helper;

@@ -1,4 +1,3 @@
-using AlbeLix.Extensions;
 using AbDefault;
 using AbLog.Commons.Interfaces;
 using CheckDrive.Helpers;

@@ -21,16 +21,16 @@ public class SmartAttributeToIconConverter : IValueConverter
         // Types not listed below fall through to null and get no icon.
         switch ((Controller.SmartData.SmartAttributeType)value)
         {
-            case Controller.SmartData.SmartAttributeType.PowerOnHours:
+            case Controller.SmartData.SmartAttributeType.PowerOnHoursCount:
                 return Application.Current.TryFindResource("ClockGraphic") as DataTemplate;
 
-            case Controller.SmartData.SmartAttributeType.WearLeveling:
+            case Controller.SmartData.SmartAttributeType.TotalLbasWritten:
                 return Application.Current.TryFindResource("PenGraphic") as DataTemplate;
 
-            case Controller.SmartData.SmartAttributeType.TotalDataRead:
+            case Controller.SmartData.SmartAttributeType.TotalLbasRead:
                 return Application.Current.TryFindResource("EyeGraphic") as DataTemplate;
 
-            case Controller.SmartData.SmartAttributeType.ReportedUncorrectableErrors:
+            case Controller.SmartData.SmartAttributeType.UncorrectableErrorCount:
                 return Application.Current.TryFindResource("LightningGraphic") as DataTemplate;
 
             case Controller.SmartData.SmartAttributeType.PowerCycleCount:

@@ -29,7 +29,7 @@ public class SmartAttributeValueConverter : IValueConverter
             switch (attributeViewModel.Type)
             {
                 // Hours
-                case Controller.SmartData.SmartAttributeType.PowerOnHours:
+                case Controller.SmartData.SmartAttributeType.PowerOnHoursCount:
                     // The translation is a format string with the value in slot {0}.
                     return string.Format(App.Language.GetTranslation("CheckDrive.SmartAttribute.Values.Hours"), attributeViewModel.ValueString);
 
@@ -43,13 +43,13 @@ public class SmartAttributeValueConverter : IValueConverter
                     return App.Settings.ShowFahrenheit ? $"{attributeViewModel.ValueString} °F" : $"{attributeViewModel.ValueString} °C";
 
                 // Raw value
-                case Controller.SmartData.SmartAttributeType.ReportedUncorrectableErrors:
+                case Controller.SmartData.SmartAttributeType.UncorrectableErrorCount:
                     // Uncorrectable errors show the raw value instead of ValueString.
                     return attributeViewModel.RawValue;
 
                 // GB
-                case Controller.SmartData.SmartAttributeType.WearLeveling:
-                case Controller.SmartData.SmartAttributeType.TotalDataRead:
+                case Controller.SmartData.SmartAttributeType.TotalLbasWritten:
+                case Controller.SmartData.SmartAttributeType.TotalLbasRead:
                     // The value is read as gigabytes and formatted as a data size; a value that
                     // does not parse ends in the catch and shows an empty string.
                     return DataSizeStringHelper.GetStringForDataSize(double.Parse(attributeViewModel.ValueString), DataSize.GByte);

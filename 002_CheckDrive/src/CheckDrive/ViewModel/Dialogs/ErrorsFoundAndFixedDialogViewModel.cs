@@ -1,6 +1,6 @@
 using AlbeLix.Commands;
 using AlbeLix.ViewModels;
-using PritaNix.Controls.Dialogs.BeldaTor.Interfaces;
+using AbGui.Controls.Dialogs.AbMessageBox.Interfaces;
 using System.Windows;
 using System.Windows.Input;
 
@@ -10,7 +10,7 @@ namespace CheckDrive.ViewModel.Dialogs
     /// Dialog view model that reports the chosen button through the ButtonClicked event of the
     /// dialog interface.
     /// </summary>
-    public class ErrorsFoundAndFixedDialogViewModel : BaseViewModel, IBeldaTorResultCommand
+    public class ErrorsFoundAndFixedDialogViewModel : BaseViewModel, IAbMessageBoxResultCommand
     {
         public ICommand CancelCommand { get; }
         public ICommand OkCommand { get; }

@@ -1,7 +1,7 @@
 using AlbeLix.Commands;
 using AlbeLix.ViewModels;
-using MinoDor;
-using CytaLin.Commons.Interfaces;
+using AbDefault;
+using AbLog.Commons.Interfaces;
 using CheckDrive.Helpers;
 using CheckDrive.Model;
 using CheckDrive.Model.Enums;
@@ -27,7 +27,7 @@ namespace CheckDrive.ViewModel.Notifications
         public event NotificationEventHandler Result;
 
         public readonly NotificationModel NotificationModel;
-        protected readonly ICytaLin _log;
+        protected readonly IAbLog _log;
         protected readonly IMessageHub _messageHub;
         protected readonly string _translationBaseName;
         public NotificationType NotificationType => NotificationModel.NotificationType;
@@ -83,7 +83,7 @@ namespace CheckDrive.ViewModel.Notifications
 
         private static readonly string _translationPrefix = "CheckDrive.Notification.";
 
-        public NotificationViewModel(ICytaLin log, IMessageHub messageHub, NotificationModel notificationModel)
+        public NotificationViewModel(IAbLog log, IMessageHub messageHub, NotificationModel notificationModel)
         {
             _log = log;
             _messageHub = messageHub;

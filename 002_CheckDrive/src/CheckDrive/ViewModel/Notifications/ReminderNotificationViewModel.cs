@@ -1,5 +1,5 @@
 using AlbeLix.Commands;
-using CytaLin.Commons.Interfaces;
+using AbLog.Commons.Interfaces;
 using CheckDrive.Model;
 using Easy.MessageHub;
 using System.Windows.Input;
@@ -13,7 +13,7 @@ namespace CheckDrive.ViewModel.Notifications
     {
         public ICommand RemindMeLaterCommand { get; }
 
-        public ReminderNotificationViewModel(ICytaLin log, IMessageHub messageHub, NotificationModel notificationModel)
+        public ReminderNotificationViewModel(IAbLog log, IMessageHub messageHub, NotificationModel notificationModel)
             : base(log, messageHub, notificationModel)
         {
             ShowCloseButton = false;

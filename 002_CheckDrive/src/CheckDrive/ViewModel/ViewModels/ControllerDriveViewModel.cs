@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Threading;
-using CytaLin.Commons.Interfaces;
+using AbLog.Commons.Interfaces;
 using AlbeLix.ViewModels;
 using CheckDrive.Interfaces;
 using CheckDrive.Model.Enums;
@@ -23,7 +23,7 @@ namespace CheckDrive.ViewModel.ViewModels
     {
         #region Private Properties
 
-        private readonly ICytaLin _log;
+        private readonly IAbLog _log;
         private readonly IMessageHub _messageHub;
         private readonly IScanService _scanService;
         private readonly Dispatcher _dispatcher;
@@ -42,7 +42,7 @@ namespace CheckDrive.ViewModel.ViewModels
 
         #endregion
 
-        public ControllerDriveViewModel(ICytaLin log,
+        public ControllerDriveViewModel(IAbLog log,
                                         IMessageHub messageHub, 
                                         IScanService scanService,
                                         Dispatcher dispatcher,
@@ -288,7 +288,7 @@ namespace CheckDrive.ViewModel.ViewModels
                 currentDriveViewModel.Temperature = int.MinValue;
 
                 // Attributes of type None are never updated or added to the view model.
-                foreach (var attribute in drive.SmartAttributes.Where(x => !x.Type.Equals(AttributeType.None)))
+                foreach (var attribute in drive.SmartAttributes.Where(x => !x.Type.Equals(SmartAttributeType.Undefined)))
                 {
                     // Matched by Id. An Id not yet present gets a new view model, so the
                     // collection only grows here.

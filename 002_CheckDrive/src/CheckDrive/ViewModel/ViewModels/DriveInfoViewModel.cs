@@ -172,7 +172,7 @@ namespace CheckDrive.ViewModel.ViewModels
         {
             // The view is switched first, so that the selection is made on the view the user is
             // shown.
-            _messageHub.Publish(new SetCurrentView(ViewTypes.DriveInfoView.ToString()));
+            _messageHub.Publish(new SetCurrentView(Model.ViewNames.DriveInfoView));
 
             var driveViewModel = _sortedDriveViewModels.View.Cast<DriveViewModel>().FirstOrDefault(x => x.PnpDeviceId == msg.PnpDeviceId);
             if (driveViewModel != null)

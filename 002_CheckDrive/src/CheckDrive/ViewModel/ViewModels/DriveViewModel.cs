@@ -4,6 +4,7 @@ using AlbeLix.ViewModels;
 using AbDefault;
 using AbGui.Controls.Dialogs.AbMessageBox;
 using AbLanguage;
+using AbLanguage.Model;
 using AbLog.Commons.Interfaces;
 using CheckDrive.Helpers;
 using CheckDrive.Model.Enums;

@@ -1,7 +1,7 @@
 using AlbeLix.Commands;
 using AlbeLix.ViewModels;
-using MinoDor;
-using CytaLin.Commons.Interfaces;
+using AbDefault;
+using AbLog.Commons.Interfaces;
 using CheckDrive.Model.Messages;
 using Easy.MessageHub;
 using System;
@@ -17,7 +17,7 @@ namespace CheckDrive.ViewModel.ViewModels
     /// </summary>
     public class MainWindowViewModel : BaseViewModel
     {
-        private readonly ICytaLin _log;
+        private readonly IAbLog _log;
         private readonly IMessageHub _messageHub;
         private string _selectedView = "DashboardView";
         public string SelectedView
@@ -43,7 +43,7 @@ namespace CheckDrive.ViewModel.ViewModels
         public ICommand MinimizeCommand { get; }
         public ICommand ShowViewCommand { get; }
         #endregion
-        public MainWindowViewModel(ICytaLin log, IMessageHub messageHub)
+        public MainWindowViewModel(IAbLog log, IMessageHub messageHub)
         {
             _log = log;
             _messageHub = messageHub;

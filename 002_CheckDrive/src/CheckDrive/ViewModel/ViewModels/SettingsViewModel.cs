@@ -1,7 +1,7 @@
 using AlbeLix.Commands;
 using AlbeLix.ViewModels;
-using MinoDor.ViewModel.ViewModels.Settings;
-using CytaLin.Commons.Interfaces;
+using AbDefault.ViewModel.ViewModels.Settings;
+using AbLog.Commons.Interfaces;
 using CheckDrive.Helpers;
 using PrinoTia;
 using System;
@@ -12,7 +12,7 @@ using System.Windows.Input;
 using CheckDrive.Interfaces;
 using CheckDrive.Model.Enums;
 using System.IO;
-using MinoDor;
+using AbDefault;
 
 namespace CheckDrive.ViewModel.ViewModels
 {
@@ -99,11 +99,11 @@ namespace CheckDrive.ViewModel.ViewModels
 
         public ICommand CollectSystemInformationCommand { get; }
 
-        public SettingsViewModel(ICytaLin log, ITaskSchedulerService taskSchedulerService)
-            : base(MinoDor.AbstractApplication.AppInformation,
+        public SettingsViewModel(IAbLog log, ITaskSchedulerService taskSchedulerService)
+            : base(AbDefault.AbstractApplication.AppInformation,
                    App.Settings,
                    log,
-                   MinoDor.AbstractApplication.Language,
+                   AbDefault.AbstractApplication.Language,
                    PrinoTiaFacade.GetUserEmail())
         {
             _taskSchedulerService = taskSchedulerService;

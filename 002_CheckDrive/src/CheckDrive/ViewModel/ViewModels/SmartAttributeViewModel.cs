@@ -1,6 +1,6 @@
 using AlbeLix.ViewModels;
-using LordaNia.Interface;
-using CytaLin.Commons.Interfaces;
+using AbLanguage.Interface;
+using AbLog.Commons.Interfaces;
 using Controller.SmartData;
 using CheckDrive.Helpers;
 using System;
@@ -13,7 +13,7 @@ namespace CheckDrive.ViewModel.ViewModels
     /// </summary>
     public class SmartAttributeViewModel : BaseViewModel
     {
-        private readonly ICytaLin _log;
+        private readonly IAbLog _log;
         private readonly ILanguage _language;
         private const string _nameTranslationPrefix = "CheckDrive.SmartAttribute.";
         private SmartAttribute _smartAttribute;
@@ -69,7 +69,7 @@ namespace CheckDrive.ViewModel.ViewModels
         private const string _descriptionTranslationPrefix = "CheckDrive.Smart.";
         private const string _optimumTranslationPrefix = "CheckDrive.OptimumSetting.";
 
-        public SmartAttributeViewModel(ICytaLin log, ILanguage language, SmartAttribute smartAttribute)
+        public SmartAttributeViewModel(IAbLog log, ILanguage language, SmartAttribute smartAttribute)
         {
             _log = log;
             _language = language;
@@ -124,7 +124,7 @@ namespace CheckDrive.ViewModel.ViewModels
         /// <summary>
         /// All translated text is rebuilt on a language switch, so bindings refresh.
         /// </summary>
-        private void LanguageChanged(LordaNia.Model.LanguageMeta newLanguage)
+        private void LanguageChanged(AbLanguage.Model.LanguageMeta newLanguage)
         {
             ProcessValues();
             InvokePropertyChanged(nameof(Description));

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Shell;
-using DateTimeExtensions = CheckDrive.Helpers.DateTimeExtensions;
 
 namespace CheckDrive.ViewModel.ViewModels
 {

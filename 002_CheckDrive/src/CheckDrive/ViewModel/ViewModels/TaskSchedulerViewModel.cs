@@ -1,6 +1,6 @@
 using AlbeLix.Commands;
 using AlbeLix.ViewModels;
-using LordaNia.Interface;
+using AbLanguage.Interface;
 using CheckDrive.Helpers;
 using CheckDrive.Interfaces;
 using CheckDrive.Model;
@@ -221,7 +221,7 @@ namespace CheckDrive.ViewModel.ViewModels
                                                timeOfDay => timeOfDayText);
         }
 
-        private void OnLanguageChanged(LordaNia.Model.LanguageMeta newLanguage)
+        private void OnLanguageChanged(AbLanguage.Model.LanguageMeta newLanguage)
         {
             InvokePropertyChanged(nameof(EditTitle));
             InvokePropertyChanged(nameof(ScheduleSummary));

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace CheckDrive.View.Dialogs
+{
+    public partial class EverythingAllRightDialog : UserControl
+    {
+        public EverythingAllRightDialog()
+        {
+            InitializeComponent();
+        }
+    }
+}

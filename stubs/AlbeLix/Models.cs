@@ -1,0 +1,29 @@
+// Stand-in for the maker's AlbeLix library: application information, purpose and feature flags.
+namespace AlbeLix.Models
+{
+    public enum Purpose
+    {
+        WebsiteShareware = 0,
+        Website = 1
+    }
+
+    public class Features
+    {
+        public bool LiteRegistration { get; set; }
+        public bool Advertisements { get; set; }
+        public bool TipScreen { get; set; }
+        public bool Expires { get; set; }
+    }
+
+    public class AppInformation
+    {
+        public string AppName { get; set; }
+        public string Title { get; set; }
+        public string CompanyName { get; set; }
+        public string Version { get; set; }
+        public int AppId { get; set; }
+        public bool DebugMode { get; set; }
+        public Purpose Purpose { get; set; }
+        public Features Features { get; set; } = new Features();
+    }
+}
