@@ -21,7 +21,7 @@ namespace CheckDrive.View.Extensions
         /// Defaults to Original, which leaves text untouched. Any other value subscribes to changes
         /// of the target's text property until TextCase is set back to Original.
         /// </summary>
-        public static readonly DependencyProperty TextCaseProperty = DependencyProperty.RegisterAttached("TextCase", typeof(TextCase), typeof(TextBlockHelper), new PropertyMetadata(TextCase.Original, OnTextCaseChanged));
+        public static readonly DependencyProperty TextCaseProperty = DependencyProperty.RegisterAttached("TextCase", typeof(AbGui.Enums.TextCase), typeof(TextBlockHelper), new PropertyMetadata(AbGui.Enums.TextCase.Original, OnTextCaseChanged));
 
         [AttachedPropertyBrowsableForType(typeof(TextBlock))]
         [AttachedPropertyBrowsableForType(typeof(Run))]
