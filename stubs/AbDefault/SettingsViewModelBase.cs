@@ -36,10 +36,11 @@ namespace AbDefault.ViewModel.ViewModels.Settings
         public ICommand CollectSystemInformationCommand { get; }
 
         /// <summary>
-        /// Path of the archive that CollectSystemInformationCommand writes.
+        /// Path of the archive that CollectSystemInformationCommand writes: SystemInformation.zip on
+        /// the desktop, the name the settings page reports.
         /// </summary>
-        public string SystemInformationPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),
-                                                            $"{_appInformation.AppName}_SystemInformation.zip");
+        private static string SystemInformationPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),
+                                                                    "SystemInformation.zip");
 
         /// <summary>
         /// Writes the log and settings files of the application folder, the additional files and
