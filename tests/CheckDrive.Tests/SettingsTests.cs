@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using CheckDrive.Interfaces;
 using CheckDrive.Model;
 using Xunit;
 
@@ -13,7 +14,11 @@ namespace CheckDrive.Tests
         public void SettingsPageValuesComeBackWithTheIntervalInSeconds()
         {
             var path = NewPath();
-            var settings = new AppSettings(path) { ShowFahrenheit = true };
+            var settings = new AppSettings(path)
+            {
+                ShowFahrenheit = true,
+                ScheduledScan = new ScheduledScanConfiguration(2, new[] { DayOfWeek.Monday, DayOfWeek.Friday }, new TimeSpan(18, 30, 0))
+            };
             settings.BackgroundGuard.StartWithWindows = true;
             settings.BackgroundGuard.ShowReminderNotification = false;
             settings.BackgroundGuard.ShowSmartDataWarning = false;
@@ -31,6 +36,9 @@ namespace CheckDrive.Tests
             Assert.False(loaded.BackgroundGuard.ShowReminderNotification);
             Assert.False(loaded.BackgroundGuard.ShowSmartDataWarning);
             Assert.Equal(2700, loaded.BackgroundGuard.SmartDataCheckInterval);
+            Assert.Equal(2, loaded.ScheduledScan.Value.WeekInterval);
+            Assert.Equal("Monday,Friday", string.Join(",", loaded.ScheduledScan.Value.DaysOfWeek));
+            Assert.Equal(new TimeSpan(18, 30, 0), loaded.ScheduledScan.Value.TimeOfDay);
         }
 
         [Fact]
