@@ -3,7 +3,14 @@ using System.Windows;
 
 namespace Microsoft.Xaml.Behaviors
 {
-    public abstract class Behavior<T> : DependencyObject where T : DependencyObject
+    public interface IAttachedObject
+    {
+        void Attach(DependencyObject dependencyObject);
+
+        void Detach();
+    }
+
+    public abstract class Behavior<T> : DependencyObject, IAttachedObject where T : DependencyObject
     {
         protected T AssociatedObject { get; private set; }
 
