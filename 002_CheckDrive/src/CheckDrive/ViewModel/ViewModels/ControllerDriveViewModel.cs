@@ -227,9 +227,10 @@ namespace CheckDrive.ViewModel.ViewModels
             {
                 try
                 {
-                    // Removal compares each view model's ProductName with the drive Names in the
-                    // message.
-                    var vmToDelete = DriveViewModels.Where(x => !msg.Drives.Any(y => y.Name.Equals(x.ProductName))).ToList();
+                    // Removal compares each view model's PNP device id with those of the drives in
+                    // the message, as the update and add passes below do; two disks of one model
+                    // share a name.
+                    var vmToDelete = DriveViewModels.Where(x => !msg.Drives.Any(y => y.PNPDeviceID == x.PnpDeviceId)).ToList();
 
                     //Remove old partitions
                     foreach (var driveViewModel in vmToDelete)

@@ -151,6 +151,10 @@ namespace CheckDrive.ViewModel.ViewModels
             CheckAllDrivesCommand =  new RelayCommand(CheckAllDrives, CanCheckAllDrives);
             
             SubscribeToMessages();
+
+            // The drives are read before the dashboard is first shown, so their finished message
+            // has gone out before this subscribes.
+            UpdateSummaryText();
         }
 
         private void SubscribeToMessages()

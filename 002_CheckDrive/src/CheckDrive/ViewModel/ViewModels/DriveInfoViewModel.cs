@@ -101,9 +101,8 @@ namespace CheckDrive.ViewModel.ViewModels
         public double ListViewItemWidth
         {
             // The gaps between columns are taken off first. With a width of 406 and 4 columns:
-            // (406 - 3*2) / 4 = 100. With no drives the column count is 0, and the division gives
-            // a non-finite width.
-            get => (ListViewActualWidth - ((ListViewColumnCount - 1) * ListViewItemMargin.Left)) / ListViewColumnCount;
+            // (406 - 3*2) / 4 = 100. With no drives there is no column and the width is 0.
+            get => ListViewColumnCount == 0 ? 0 : (ListViewActualWidth - ((ListViewColumnCount - 1) * ListViewItemMargin.Left)) / ListViewColumnCount;
         }
 
         public Thickness ListViewItemMargin

@@ -249,11 +249,12 @@ namespace CheckDrive.ViewModel.ViewModels
             // thread.
             BindingOperations.EnableCollectionSynchronization(SmartAttributeViewModels, _smartLock);
 
+            // A value persisted for this device id wins over the drive's reported life. It is read
+            // before Life stores the reported value under that id, and written to the backing
+            // field, so it raises no change notification and is not saved back.
+            var hasSavedValue = App.Settings.DeviceLifeDictionary.TryGetValue(this.PnpDeviceId, out var savedValue);
             Life = _drive.Life;
-            // A value persisted for this device id wins over the drive's reported life. It is
-            // written to the backing field, so it raises no change notification and is not saved
-            // back.
-            if (App.Settings.DeviceLifeDictionary.TryGetValue(this.PnpDeviceId, out var savedValue))
+            if (hasSavedValue)
             {
                 _life = savedValue;
             }
