@@ -17,6 +17,7 @@ namespace CheckDrive.Model
         public bool IsRead { get; set; }
 
         public DrivePartitionViewModel DrivePartitionViewModel { get; set; }
+        public string DriveName { get; set; }
 
 
         public NotificationModel(NotificationType notificationType)

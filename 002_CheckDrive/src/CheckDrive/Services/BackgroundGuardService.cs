@@ -297,12 +297,13 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
         {
             if (_driveContainer?.Drives is not null)
             {
-                // This looks up the current reading by name in the live list. The out parameter
-                // drive came from the container, so only its name is used.
-                Drive? driveFromDriveContainer = drives.FirstOrDefault(x => x.Name.Equals(drive.Name));
+                // This looks up the current reading in the live list and the baseline entry by the
+                // same key (CompareTo) that found the alert, so two disks with one model name
+                // cannot swap and the alert cannot repeat.
+                Drive? driveFromDriveContainer = drives.FirstOrDefault(x => x.CompareTo(drive) == 0);
                 if (driveFromDriveContainer is not null)
                 {
-                    Drive? drive2 = _driveContainer.Drives.Find(p => p.Name.Equals(drive.Name));
+                    Drive? drive2 = _driveContainer.GetDrive(drive);
                     if (driveFromDriveContainer.SmartAttributes is not null)
                     {
                         if (drive2?.SmartAttributes is not null && driveFromDriveContainer.SmartAttributes.Count > 0 && drive2.SmartAttributes.Count > 0)

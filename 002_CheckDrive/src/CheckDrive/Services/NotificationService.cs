@@ -125,7 +125,7 @@ namespace CheckDrive.Services
                 case NotificationType.Errors:
                 case NotificationType.ErrorsFoundAndFixed:
                 case NotificationType.SmartErrorsFound:
-                    ShowNotificationInternal(new NotificationModel(obj.NotificationType), obj.DrivePartitionViewModel);
+                    ShowNotificationInternal(new NotificationModel(obj.NotificationType) { DriveName = obj.DriveName }, obj.DrivePartitionViewModel);
                     break;
                 
                 case NotificationType.Reminder:

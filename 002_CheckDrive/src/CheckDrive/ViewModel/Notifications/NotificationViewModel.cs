@@ -37,10 +37,10 @@ namespace CheckDrive.ViewModel.Notifications
         public string Title => AbstractApplication.Language.GetTranslation($"{_translationBaseName}.Title");
         /// <summary>
         /// The translated description gets the drive letter as placeholder {0}; with no partition
-        /// it gets null.
+        /// it gets the drive name (a S.M.A.R.T. alert names the disk), else null.
         /// </summary>
         public string Description => string.Format(AbstractApplication.Language.GetTranslation($"{_translationBaseName}.Description"),
-                                                    NotificationModel.DrivePartitionViewModel?.Letter);
+                                                    NotificationModel.DrivePartitionViewModel?.Letter ?? NotificationModel.DriveName);
         #region Buttons
         private bool _showCloseButton;
         public bool ShowCloseButton

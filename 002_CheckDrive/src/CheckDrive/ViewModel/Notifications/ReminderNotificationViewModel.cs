@@ -25,9 +25,10 @@ namespace CheckDrive.ViewModel.Notifications
         {
             CloseNotification(obj);
             _log?.Info("Showing reminder notification later");
-            // Moves the last start date forward one day to delay the next reminder. Needs
-            // LastStartDate to be set, or Value throws.
-            App.Settings.LastStartDate = App.Settings.LastStartDate.Value.AddDays(1);
+            // Moves the last start date forward one day to delay the next reminder. With no start
+            // date yet (the reminder is then due at once) it counts from 30 days ago, the
+            // reminder threshold.
+            App.Settings.LastStartDate = (App.Settings.LastStartDate ?? DateTime.Now.AddDays(-30)).AddDays(1);
             App.Settings.Save();
         }
     }

@@ -99,7 +99,8 @@ namespace CheckDrive.ViewModel.ViewModels
                             _timer.Stop();
                     }
                     
-                    SetProperty(ref _isBackgroundGuardActive, isOk);
+                    // A failed start leaves the toggle off, a failed stop leaves it on.
+                    SetProperty(ref _isBackgroundGuardActive, isOk ? value : _isBackgroundGuardActive);
                 }
             }
         }
@@ -244,9 +245,10 @@ namespace CheckDrive.ViewModel.ViewModels
             }
 
             // A null result from stopping the process or removing the task is counted as success.
+            // Like starting, stopping returns whether it succeeded, not the new state.
             bool ok1 = BackgroundGuardHelper.StopBackgroundGuardProcess(_log) ?? true;
             bool ok2 = _taskSchedulerService.RemoveTask(ScheduledTaskType.BackgroundGuard) ?? true;
-            return !(ok1 && ok2);
+            return ok1 && ok2;
         }
         
         /// <summary>
