@@ -1,9 +1,10 @@
 // Stand-in for the maker's AbNotification library: a queue that shows one notification control at
-// a time in a small topmost window at the bottom right of the work area.
+// a time in a small topmost popup at the bottom right of the work area.
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using AbNotification.Interface;
 using AbNotification.Model;
@@ -35,15 +36,15 @@ namespace AbNotification
     /// </summary>
     public class NotificationManager
     {
-        private const double Margin = 10;
+        private const double ScreenMargin = 10;
 
         private readonly Queue<(ICustomNotification Notification, int? Duration)> _queue = new Queue<(ICustomNotification, int?)>();
         private ICustomNotification _current;
-        private Window _window;
+        private Popup _popup;
         private DispatcherTimer _timer;
 
         /// <summary>
-        /// Raised once for each notification that was shown, after its window has closed.
+        /// Raised once for each notification that was shown, after it has closed.
         /// </summary>
         public event EventHandler<NotificationClosedEventArgs> NotificationClosed;
 
@@ -77,37 +78,25 @@ namespace AbNotification
             _current = notification;
             _current.Close += OnNotificationClose;
 
-            var workArea = SystemParameters.WorkArea;
-            _window = new Window
+            // A popup, not a window: closing it never ends a program that has no other window
+            // (the background guard, the scheduled scan).
+            var frame = new Border
             {
-                Content = notification.UserControl,
-                WindowStyle = WindowStyle.None,
-                ResizeMode = ResizeMode.NoResize,
-                SizeToContent = SizeToContent.WidthAndHeight,
-                MaxWidth = workArea.Width / 2,
-                Topmost = true,
-                ShowInTaskbar = false,
-                ShowActivated = false,
+                Child = notification.UserControl,
                 BorderBrush = SystemColors.ActiveBorderBrush,
-                BorderThickness = new Thickness(1)
+                BorderThickness = new Thickness(1),
+                MaxWidth = SystemParameters.WorkArea.Width / 2
             };
-            // The size is known only once the content is measured.
-            _window.SizeChanged += (s, e) =>
+            frame.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+            _popup = new Popup
             {
-                var window = (Window)s;
-                window.Left = workArea.Right - window.ActualWidth - Margin;
-                window.Top = workArea.Bottom - window.ActualHeight - Margin;
+                Child = frame,
+                Placement = PlacementMode.Absolute,
+                HorizontalOffset = SystemParameters.WorkArea.Right - frame.DesiredSize.Width - ScreenMargin,
+                VerticalOffset = SystemParameters.WorkArea.Bottom - frame.DesiredSize.Height - ScreenMargin,
+                StaysOpen = true
             };
-            // Closed by the user (Alt+F4) counts as closing the notification.
-            _window.Closed += (s, e) =>
-            {
-                if (s == _window)
-                {
-                    _window = null;
-                    CloseCurrent();
-                }
-            };
-            _window.Show();
+            _popup.IsOpen = true;
 
             if (duration.HasValue)
             {
@@ -137,14 +126,10 @@ namespace AbNotification
             _current.Close -= OnNotificationClose;
             _current = null;
 
-            var window = _window;
-            _window = null;
-            if (window != null)
-            {
-                // The control is let go, so that it could be shown again.
-                window.Content = null;
-                window.Close();
-            }
+            // The control is let go, so that it could be shown again.
+            ((Border)_popup.Child).Child = null;
+            _popup.IsOpen = false;
+            _popup = null;
 
             NotificationClosed?.Invoke(this, new NotificationClosedEventArgs());
             ShowNext();

@@ -29,6 +29,8 @@ namespace Hardcodet.Wpf.TaskbarNotification
                     DoubleClickCommand.Execute(null);
                 }
             };
+            // Left behind, the icon would stay in the tray after the program has ended.
+            Dispatcher.ShutdownStarted += (s, e) => Dispose();
         }
 
         /// <summary>
