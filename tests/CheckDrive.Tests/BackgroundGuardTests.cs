@@ -22,7 +22,7 @@ namespace CheckDrive.Tests
     /// The guard process's check as the program joins it: drive messages on the hub in, notification
     /// messages and the bg_smart.json / bg_errors.json files out.
     /// </summary>
-    public class BackgroundGuardTests
+    public class BackgroundGuardTests : IDisposable
     {
         private readonly AppInformation _appInformation = new AppInformation { CompanyName = "CheckDrive.Tests", AppName = Guid.NewGuid().ToString() };
         private readonly MessageHub _hub = new MessageHub();
@@ -48,6 +48,8 @@ namespace CheckDrive.Tests
                 Assert.True(_notifications.Count < 10, "The same alert repeats");
             });
         }
+
+        public void Dispose() => Directory.Delete(_dataPath, true);
 
         /// <summary>
         /// Two disks of one model; the second one's attributes carry the given change.
