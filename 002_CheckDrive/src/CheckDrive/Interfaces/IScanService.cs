@@ -20,8 +20,8 @@ namespace CheckDrive.Interfaces
         void QueueScan(ScanConfiguration sc);
 
         /// <summary>
-        /// Returns the scan's result code together with the last output line it produced.
+        /// Returns the scan's result code together with the path of the scan log it wrote.
         /// </summary>
-        Task<(int result, string lastLine)> Scan(ScanConfiguration sc);
+        Task<(int result, string scanLogPath)> Scan(ScanConfiguration sc);
     }
 }

@@ -132,8 +132,10 @@ public class ScanService : EventWaitHandleService, IScanService
                     OnScanStarted?.Invoke(this, sc);
                     ScanActive = true;
                     (int returnCode, string output) result = await Scan(sc);
-                    _messageHub.Publish(new ScanFinished(sc));
+                    // The partition sets its final status first, so ScanFinished subscribers (the
+                    // drive's badge) no longer see it scanning.
                     OnScanFinished?.Invoke(sc, result);
+                    _messageHub.Publish(new ScanFinished(sc));
                     // Not reached if the scan throws, so ScanActive stays true until the next scan
                     // finishes or the next start.
                     ScanActive = false;

@@ -82,10 +82,15 @@ namespace CheckDrive.Model.Scan
             }
             finally
             {
-                if (!_scanProcess?.HasExited == true)
+                // HasExited throws for a process that never started; there is nothing to kill then.
+                try
                 {
-                    KillProcess(true);
+                    if (!_scanProcess?.HasExited == true)
+                    {
+                        KillProcess(true);
+                    }
                 }
+                catch (InvalidOperationException) {}
             }
         }
 

@@ -395,10 +395,10 @@ namespace CheckDrive.ViewModel.ViewModels
             }
 
             // After a reported problem, a new check starts a deep scan at once, without the mode
-            // dialog.
+            // dialog, as the second try.
             if (EntryStatus == ScanEntryStatus.FoundProblems)
             {
-                StartScan(new ScanConfiguration(this, ScanType.Manual, false, true));
+                StartScan(new ScanConfiguration(this, ScanType.Manual, false, true) { IsSecondTry = true });
                 return;
             }
 
@@ -492,8 +492,8 @@ namespace CheckDrive.ViewModel.ViewModels
 
             switch (exitCode)
             {
-                // Only codes 0 and 1 record a check date and set a final status here. Codes 2 and
-                // 3 are handled in ShowManualScanResult, and only for manual scans.
+                // Only codes 0 and 1 record a check date and set a final status here. The other
+                // codes get theirs below: from ShowManualScanResult for manual scans.
                 case 0:
                     // no errors were found
                     // => all good
@@ -517,7 +517,7 @@ namespace CheckDrive.ViewModel.ViewModels
                     break;
 
                 case 3:
-                    // some problems were found and fixed
+                    // some problems were found and not fixed
                     break;
                 default:
                     _log?.Info($"Unknown exit code received. See scan log: {Path.GetFileName(scanLogFile)}");
@@ -527,6 +527,15 @@ namespace CheckDrive.ViewModel.ViewModels
             if (sc.ScanType == ScanType.Manual)
             {
                 ShowManualScanResult(sc, exitCode);
+            }
+            else if (exitCode == 2 || exitCode == 3)
+            {
+                // A batch scan keeps the problems until its result is shown (ShowBatchScanResult).
+                EntryStatus = ScanEntryStatus.FoundProblems;
+            }
+            else if (exitCode != 0 && exitCode != 1)
+            {
+                EntryStatus = ScanEntryStatus.NotScanned;
             }
         }
 
@@ -557,7 +566,7 @@ namespace CheckDrive.ViewModel.ViewModels
                     break;
 
                 // some problems were found, no action was taken
-                // some problems were found and fixed
+                // some problems were found and not fixed
                 case 2:
                 case 3:
 
@@ -576,9 +585,12 @@ namespace CheckDrive.ViewModel.ViewModels
                     break;
             }
 
-            // Set after the switch, so the status always ends as NotScanned and any final status
-            // set above is replaced.
-            EntryStatus = ScanEntryStatus.NotScanned;
+            // Set after the switch, so the status ends as NotScanned once the result is shown;
+            // FoundProblems stays, so the next check starts the deep scan.
+            if (EntryStatus != ScanEntryStatus.FoundProblems)
+            {
+                EntryStatus = ScanEntryStatus.NotScanned;
+            }
         }
 
         private void ShowBatchScanResult(object obj)
@@ -597,7 +609,6 @@ namespace CheckDrive.ViewModel.ViewModels
                     break;
 
                 // file system errors were found and repaired
-                // some problems were found and fixed
                 case ScanEntryStatus.FoundAndFixedProblems:
                     _dispatcher.Invoke(async () =>
                     {
@@ -609,7 +620,7 @@ namespace CheckDrive.ViewModel.ViewModels
 
                     break;
 
-                // some problems were found, no action was taken
+                // some problems were found, not fixed
                 case ScanEntryStatus.FoundProblems:
 
                     // Uses the configuration of the last scan; after ResetProperties that field is
