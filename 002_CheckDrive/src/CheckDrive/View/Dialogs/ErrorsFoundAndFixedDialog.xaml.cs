@@ -6,7 +6,7 @@ namespace CheckDrive.View.Dialogs
     {
         public ErrorsFoundAndFixedDialog()
         {
-            InitializeComponent();
+            this.InitializeComponent();
         }
     }
 }
