@@ -35,12 +35,12 @@ namespace AbGui.Controls.Dialogs.AbMessageBox
     {
         /// <summary>
         /// Opens the content modally over the main window. The task ends with the result that the
-        /// content's view model raises, or None when the window is closed otherwise.
+        /// content's view model raises, or Cancel when the window is closed by its close box.
         /// </summary>
         public static Task<MessageBoxResult> ShowInternalAsync(UserControl content)
         {
             var completion = new TaskCompletionSource<MessageBoxResult>();
-            var result = MessageBoxResult.None;
+            var result = MessageBoxResult.Cancel;
             var owner = Application.Current?.MainWindow;
             var window = new Window
             {
