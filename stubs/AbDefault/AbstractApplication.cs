@@ -103,9 +103,12 @@ namespace AbDefault
             }
         }
 
+        /// <summary>
+        /// The splash image of the application template, a resource of the entry assembly.
+        /// </summary>
         protected virtual string GetSplashScreenResourcePath()
         {
-            return null;
+            return "Resources/Images/SplashScreen.png";
         }
 
         /// <summary>
