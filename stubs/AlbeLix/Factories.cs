@@ -12,7 +12,6 @@ namespace AlbeLix.Factories
         public static AppInformation Create(SettingsPropertyCollection properties)
         {
             string Value(string name) => properties[name]?.DefaultValue as string;
-            int.TryParse(Value("AppId"), out var appId);
 
             return new AppInformation
             {
@@ -20,7 +19,6 @@ namespace AlbeLix.Factories
                 Title = Value("Title"),
                 CompanyName = Value("CompanyName"),
                 Version = Value("Version"),
-                AppId = appId,
                 // A debug build of the program carries a debuggable attribute with JIT tracking.
                 DebugMode = Assembly.GetEntryAssembly()?.GetCustomAttribute<DebuggableAttribute>()?.IsJITTrackingEnabled == true
             };

@@ -21,7 +21,6 @@ namespace AlbeLix.Models
         public string Title { get; set; }
         public string CompanyName { get; set; }
         public string Version { get; set; }
-        public int AppId { get; set; }
         public bool DebugMode { get; set; }
         public Purpose Purpose { get; set; }
         public Features Features { get; set; } = new Features();

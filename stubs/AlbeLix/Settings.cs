@@ -8,8 +8,6 @@ namespace AlbeLix.Interfaces
 {
     public interface ISettings
     {
-        string SettingsPath { get; }
-
         double? WindowLeft { get; set; }
         double? WindowTop { get; set; }
         double? WindowWidth { get; set; }
