@@ -17,7 +17,7 @@ namespace AbSettingsKeeper
         public string Value { get; }
     }
 
-    public class SettingsKeeper
+    public partial class SettingsKeeper
     {
         private readonly string _filePath;
 

@@ -17,7 +17,7 @@ namespace AbStartManager
         }
     }
 
-    public class Task
+    public partial class Task
     {
         private readonly ScheduledTask _task;
 
@@ -63,7 +63,7 @@ namespace AbStartManager
         }
     }
 
-    public static class StaticTaskService
+    public static partial class StaticTaskService
     {
         public static bool IsTaskScheduled(string name)
         {
