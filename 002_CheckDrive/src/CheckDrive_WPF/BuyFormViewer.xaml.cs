@@ -1,7 +1,6 @@
 using System;
 using AbGui;
 using AbSettings;
-using CheckDrive_WPF.Windows;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
@@ -22,7 +21,7 @@ namespace CheckDrive_WPF
             this.InitializeComponent();
             
             m_yes.Title = C.L.Buy_YesTitle;
-            m_yes.Info = C.L.Buy_YesText;
+            m_infoText.Text = C.L.Buy_InfoText;
 
             m_no.Title = C.L.Buy_NoTitle;
 
@@ -30,7 +29,7 @@ namespace CheckDrive_WPF
 
             this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
-            if (Language.IsGermanStatic())
+            if (CheckDrive_WPF.Language.IsGermanStatic())
             {
                 // Changing Image if Language is German.
                 BitmapImage bi3 = new BitmapImage();
@@ -49,11 +48,11 @@ namespace CheckDrive_WPF
         {
             if (C.L.IsGerman())
             {
-                Helper.CreateProcess(G.S.BuyLink_de);
+                AbGui.Helper.CreateProcess(G.S.BuyLink_de);
             }
             else
             {
-                Helper.CreateProcess(G.S.BuyLink_en);
+                AbGui.Helper.CreateProcess(G.S.BuyLink_en);
             }
 
             this.Close();

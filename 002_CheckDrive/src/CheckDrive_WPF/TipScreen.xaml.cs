@@ -16,7 +16,7 @@ namespace CheckDrive_WPF
 
             // The picture is loaded only for German; otherwise the image stays empty and the
             // 150-pixel column stays blank.
-            if(Language.IsGermanStatic())
+            if(CheckDrive_WPF.Language.IsGermanStatic())
             {
                 BitmapImage src = new BitmapImage();
                 src.BeginInit();

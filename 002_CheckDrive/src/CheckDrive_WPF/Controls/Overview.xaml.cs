@@ -15,6 +15,7 @@ using AbGui.InternalMessageBox;
 using AbGui.Notification;
 using AbGui.NotifyIcon;
 using AbSettings;
+using AlbeLix.ViewModels;
 using AbSettingsKeeper;
 using ThreadPool = System.Threading.ThreadPool;
 
@@ -24,7 +25,7 @@ namespace CheckDrive_WPF.Controls
     {
         private FormSwitcher m_formSwitcher;
 
-        internal class OverviewModel : ViewModelBase
+        internal class OverviewModel : BaseViewModel
         {
             private string _readMeText;
 
@@ -147,7 +148,7 @@ namespace CheckDrive_WPF.Controls
             {
                 UniqueIgnoreKey = "NetworkIssue",
                 ButtonToolTipText = "Ensure that this program can access the internet, then click here to try again.",
-                Text = LanguageStrings.Instance.NetworkIssueText,
+                Text = AbApi.LanguageStrings.Instance.NetworkIssueText,
                 ButtonCommand = new DelegateCommand(param0 =>
                 {
                     // The balloon is closed before the retry handler runs.
@@ -173,7 +174,7 @@ namespace CheckDrive_WPF.Controls
             {
                 Language l = new Language();
                 // Existing de.lang and default.lang are overwritten.
-                l.WriteLanguageFiles(forceWriteEvenIfFilesExist: true);
+                l.WriteLanguageFiles(fromApplication: true);
 
                 MessageBox.Show("de.lang and default.lang have been generated in your main project directory. \n\nPut them in your lang folder anytime to get string from there instead of the Language.cs, which also speeds up loading.", "Generate Lang files?", MessageBoxButton.OK);
             }
@@ -211,7 +212,7 @@ namespace CheckDrive_WPF.Controls
             DefaultNotificationPopup upop = new DefaultNotificationPopup();
 
             BalloonModel model = new BalloonModel();
-            model.Text = LanguageStrings.Instance.RegistrationSuccessfulAppFree;
+            model.Text = AbApi.LanguageStrings.Instance.RegistrationSuccessfulAppFree;
             model.UniqueIgnoreKey = "registrationsuccessful_appunlocked";
             model.IsMainButtonVisible = false;
             model.ImageSourcePath = "pack://application:,,,/AbGui;component/Images/Check-256.png";

@@ -174,7 +174,7 @@ namespace CheckDrive_WPF.Helper
                 catch (Exception ex)
                 {
                     G.log(ex);
-                    G.Sk.Set(BackgroundGuardSetting, false);
+                    G.Sk.Set(ScanScheduleSetting, ScanScheduleNever);
                 }
             }
             finally

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using AbSettings;
+using AlbeLix.ViewModels;
 using System;
 
 namespace CheckDrive_WPF.Utils
@@ -11,7 +12,7 @@ namespace CheckDrive_WPF.Utils
     /// Via the StackFrame it gets the Calling methodname which needs to be the properyname. 
     /// It removes the first 4 letters of the methodname which need to be "set_"
     /// </remarks>
-    public class ViewModelSettingsKeeperBase : ViewModelBase
+    public class ViewModelSettingsKeeperBase : BaseViewModel
     {
         /// <summary>
         /// Invokes the PropertyChanged Event for an string parameter

@@ -3,6 +3,7 @@ using System.Windows;
 using AbMessages;
 using AbMessages.Service;
 using AbSettings;
+using AlbeLix.ViewModels;
 using AbSettingsKeeper;
 using CheckDrive_WPF.Guard;
 using CheckDrive_WPF.Helper;
@@ -15,7 +16,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
         /// Each setter stores its value in G.Sk at once and tells the background guard, so there is
         /// no separate save step.
         /// </summary>
-        internal class SettingsDialogViewModel : ViewModelBase
+        internal class SettingsDialogViewModel : BaseViewModel
         {
             private bool _startWithWindows;
             private double _checkingIntervall;

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows;
-using Controller;
+using Controller.SmartData;
 using AbSettings;
 
 namespace CheckDrive_WPF.Controls.Dialogs
@@ -104,7 +104,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
         }
 
         /// <summary>
-        /// Raised by this class itself, since the dialog is not a ViewModelBase.
+        /// Raised by this class itself, since the dialog is not a BaseViewModel.
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged;
 

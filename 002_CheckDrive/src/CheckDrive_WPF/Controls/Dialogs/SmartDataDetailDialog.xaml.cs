@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Controller;
+using Controller.SmartData;
 using CheckDrive_WPF.Controls;
 
 namespace CheckDrive_WPF.Controls.Dialogs

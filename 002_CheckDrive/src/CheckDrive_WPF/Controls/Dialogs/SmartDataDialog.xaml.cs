@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows;
+using AlbeLix.ViewModels;
 using AbSettings;
 using CheckDrive_WPF.Controls.Dialogs.SmartData;
 
@@ -16,11 +17,11 @@ namespace CheckDrive_WPF.Controls.Dialogs
         /// </summary>
         private readonly SmartDataDialogViewModel model;
 
-        public SmartDataDialog(Controller.LogicalDisk disk)
+        public SmartDataDialog(Controller.SmartData.LogicalDisk disk, Controller.SmartData.Drive drive)
         {
             InitializeComponent();
 
-            model = new SmartDataDialogViewModel(disk);
+            model = new SmartDataDialogViewModel(disk, drive);
             DataContext = model;
         }
 
@@ -33,11 +34,11 @@ namespace CheckDrive_WPF.Controls.Dialogs
         /// Rates each known SMART attribute of the disk's drive as Good, Negative or Bad for
         /// display.
         /// </summary>
-        public class SmartDataDialogViewModel : ViewModelBase
+        public class SmartDataDialogViewModel : BaseViewModel
         {
             private ObservableCollection<SimpleSmartDataEntry> _smartDataAttributes = new ObservableCollection<SimpleSmartDataEntry>();
-            private Controller.Drive _drive;
-            private Controller.LogicalDisk _disk;
+            private Controller.SmartData.Drive _drive;
+            private Controller.SmartData.LogicalDisk _disk;
 
             public ObservableCollection<SimpleSmartDataEntry> SmartDataAttributes
             {
@@ -49,7 +50,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                 }
             }
 
-            public Controller.Drive Drive
+            public Controller.SmartData.Drive Drive
             {
                 get { return _drive; }
                 set
@@ -59,7 +60,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                 }
             }
 
-            public Controller.LogicalDisk Disk
+            public Controller.SmartData.LogicalDisk Disk
             {
                 get { return _disk; }
                 set
@@ -69,31 +70,31 @@ namespace CheckDrive_WPF.Controls.Dialogs
                 }
             }
 
-            public SmartDataDialogViewModel(Controller.LogicalDisk disk)
+            public SmartDataDialogViewModel(Controller.SmartData.LogicalDisk disk, Controller.SmartData.Drive drive)
             {
                 // A missing disk, drive or attribute list, or an empty list, leaves the list empty
                 // and Drive and Disk unset; the failure is only logged.
-                if (disk == null || disk.Drive == null || disk.Drive.SmartAttributes == null || disk.Drive.SmartAttributes.Count == 0)
+                if (disk == null || drive == null || drive.SmartAttributes == null || drive.SmartAttributes.Count == 0)
                 {
                     G.log("Could not initialize SmartDataDialog");
                     return;
                 }
 
-                Drive = disk.Drive;
+                Drive = drive;
                 Disk = disk;
 
                 SmartDataAttributes.Clear();
-                SmartState state = SmartState.Good;
                 foreach (var attribute in Drive.SmartAttributes)
                 {
+                    SmartState state = SmartState.Good;
                     // Only these five names are listed, matched exactly and case-sensitively; any
                     // other attribute is skipped.
-                    switch (attribute.Name)
+                    switch (attribute.Type.ToString())
                     {
                         // Listed as Good whatever its value.
                         case "ReadErrorRate":
                             state = SmartState.Good;
-                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Name, state));
+                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Type.ToString(), state));
                             continue;
                         case "ThroughputPerformance":
                             // Lower is worse: below 50 is Bad, 50 to 99 is Negative, so a value of
@@ -106,7 +107,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                             {
                                 state = SmartState.Negative;
                             }
-                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Name, state));
+                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Type.ToString(), state));
                             continue;
                         case "SpinUpTime":
                             // Higher is worse: above 250 is Bad, 201 to 250 is Negative, so 220
@@ -119,7 +120,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                             {
                                 state = SmartState.Negative;
                             }
-                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Name, state));
+                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Type.ToString(), state));
                             continue;
                         case "ReallocatedSectorsCount":
                             // Above 200 is Bad and 101 to 200 is Negative, so 150 rates Negative.
@@ -131,7 +132,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                             {
                                 state = SmartState.Negative;
                             }
-                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Name, state));
+                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Type.ToString(), state));
                             continue;
                         case "SeekErrorRate":
                             // Same limits as ReallocatedSectorsCount: above 200 Bad, 101 to 200
@@ -144,7 +145,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                             {
                                 state = SmartState.Negative;
                             }
-                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Name, state));
+                            SmartDataAttributes.Add(new SimpleSmartDataEntry(disk, attribute.Type.ToString(), state));
                             continue;
                     }
                 }

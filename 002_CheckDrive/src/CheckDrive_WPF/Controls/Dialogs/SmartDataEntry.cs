@@ -1,4 +1,4 @@
-using Controller;
+using Controller.SmartData;
 
 namespace CheckDrive_WPF.Controls.Dialogs
 {

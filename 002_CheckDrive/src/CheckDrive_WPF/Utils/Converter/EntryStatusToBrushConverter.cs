@@ -3,34 +3,34 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using CheckDrive_WPF.Enums;
+using CheckDrive.Model.Enums;
 
 namespace CheckDrive_WPF.Utils.Converter
 {
     /// <summary>
     /// Wpf converter that derivies a style element needed to display the status of a check entry
     /// </summary>
-    [ValueConversion(typeof(CheckEntryStatus), typeof(Brush))]
+    [ValueConversion(typeof(ScanEntryStatus), typeof(Brush))]
     public class EntryStatusToBrushConverter : IValueConverter
     {
         /// <summary>
-        /// value must be a boxed CheckEntryStatus, or the unboxing cast throws.
+        /// value must be a boxed ScanEntryStatus, or the unboxing cast throws.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            switch ((CheckEntryStatus)value)
+            switch ((ScanEntryStatus)value)
             {
-                case CheckEntryStatus.NotChecked:
+                case ScanEntryStatus.NotScanned:
                     // FindResource throws when the key is missing, so all six brush keys must
                     // exist in the application resources.
                     return (Brush)Application.Current.FindResource("StatusBadge.NotChecked.Background");
-                case CheckEntryStatus.Scheduled:
+                case ScanEntryStatus.Scheduled:
                     return (Brush)Application.Current.FindResource("StatusBadge.Scheduled.Background");
-                case CheckEntryStatus.Checking:
+                case ScanEntryStatus.Scanning:
                     return (Brush)Application.Current.FindResource("StatusBadge.Checking.Background");
-                case CheckEntryStatus.FoundProblems:
+                case ScanEntryStatus.FoundProblems:
                     return (Brush)Application.Current.FindResource("StatusBadge.FoundProblems.Background");
-                case CheckEntryStatus.EverythingOK:
+                case ScanEntryStatus.EverythingOK:
                     return (Brush)Application.Current.FindResource("StatusBadge.EverythingOK.Background");
                 // Any status not listed above gets the Unknown brush.
                 default:

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using CheckDrive_WPF.ViewModel;
-using Controller;
+using Controller.SmartData;
 
 namespace CheckDrive_WPF.Controls.Dialogs.SmartData
 {
