@@ -1,4 +1,3 @@
-using DriveCheck.Core;
 using DevExpress.XtraCharts;
 
 namespace DriveCheck.GUI {

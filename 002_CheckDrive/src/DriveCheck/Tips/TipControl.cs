@@ -2,11 +2,10 @@ using System;
 using System.Windows.Forms;
 using AbSettingsKeeper;
 using AbFlexTrans;
+using AlbeLix.Internet;
 using System.IO;
 using DriveCheck;
 using DriveCheck.Properties;
-using Controller;
-using DriveCheck.Log;
 using log4net;
 using System.Drawing;
 
@@ -269,12 +268,12 @@ namespace DriveCheck.Tips
 
         private void btnBuyPurgatio_Click(object sender, EventArgs e)
         {
-            MainForm.OpenURL(language.GetEntry("DriveCheck.DownloadPurgatio"));
+            InternetTools.OpenURL(language.GetEntry("DriveCheck.DownloadPurgatio"));
         }
 
         private void btnBuyJetDrive_Click(object sender, EventArgs e)
         {
-            MainForm.OpenURL(language.GetEntry("DriveCheck.DownloadJetDrive"));
+            InternetTools.OpenURL(language.GetEntry("DriveCheck.DownloadJetDrive"));
         }
         
         private static readonly ILog log = LogManager.GetLogger("ClientLogger");

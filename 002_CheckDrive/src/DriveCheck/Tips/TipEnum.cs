@@ -1,5 +1,4 @@
 using AlbeLix.Enums;
-using AbLiteRegistration;
 using DriveCheck.Tips;
 
 namespace DriveCheck.Tips

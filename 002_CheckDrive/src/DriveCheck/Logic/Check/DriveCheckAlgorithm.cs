@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using Microsoft.Win32;
 using AbSettings;
 using DriveCheck.Helper;
-using AbStartManager;
 
 namespace DriveCheck.Logic.Check
 {

@@ -1,8 +1,7 @@
 using log4net;
-using Obrotia.Win32.Controller;
 using DriveCheck.Check;
 
-namespace DriveCheck.Check
+namespace DriveCheck.Logic.Check
 {
     public delegate void DriveCheckEventHandler(object sender, DriveCheckEventArgs e);
     /// <summary>
