@@ -12,9 +12,15 @@ using AbSettingsKeeper.Managers;
 
 namespace AbSettingsKeeper.Managers
 {
+    /// <summary>
+    /// Where the library keeps a store: the registry, the user's or the machine's files. Here each is
+    /// a JSON file of its own.
+    /// </summary>
     public enum ManagerType
     {
-        Registry
+        Registry,
+        User,
+        Machine
     }
 }
 
@@ -55,7 +61,7 @@ namespace AbSettingsKeeper
         public void Set(string key, object value) => SetEntry(key, Convert.ToString(value, CultureInfo.InvariantCulture));
 
         public List<SettingEntry> GetEntriesThatStartWith(string prefix) =>
-            Read().Where(x => x.Key.StartsWith(prefix, StringComparison.Ordinal)).Select(x => new SettingEntry(x.Key, x.Value)).ToList();
+            Read().Where(x => x.Key.StartsWith(prefix, StringComparison.Ordinal)).Select(x => x.Value).ToList();
 
         public void RemoveEntry(SettingEntry entry)
         {

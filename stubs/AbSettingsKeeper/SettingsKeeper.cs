@@ -1,4 +1,6 @@
-// Stand-in for the maker's AbSettingsKeeper library: named text settings, kept in a JSON file.
+// Stand-in for the maker's AbSettingsKeeper library: named settings (a text and a date), kept in a
+// JSON file.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -7,14 +9,19 @@ namespace AbSettingsKeeper
 {
     public class SettingEntry
     {
+        public SettingEntry()
+        {
+        }
+
         public SettingEntry(string key, string value)
         {
             Key = key;
             Value = value;
         }
 
-        public string Key { get; }
-        public string Value { get; }
+        public string Key { get; set; }
+        public string Value { get; set; }
+        public DateTime? DateValue { get; set; }
     }
 
     public partial class SettingsKeeper
@@ -31,22 +38,27 @@ namespace AbSettingsKeeper
         /// </summary>
         public SettingEntry GetEntry(string key)
         {
-            return Read().TryGetValue(key, out var value) ? new SettingEntry(key, value) : null;
+            return Read().TryGetValue(key, out var entry) ? entry : null;
         }
 
         public void SetEntry(string key, string value)
         {
+            SetEntry(new SettingEntry(key, value));
+        }
+
+        public void SetEntry(SettingEntry entry)
+        {
             var entries = Read();
-            entries[key] = value;
+            entries[entry.Key] = entry;
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_filePath)));
             File.WriteAllText(_filePath, JsonSerializer.Serialize(entries));
         }
 
-        private Dictionary<string, string> Read()
+        private Dictionary<string, SettingEntry> Read()
         {
             return File.Exists(_filePath)
-                ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(_filePath))
-                : new Dictionary<string, string>();
+                ? JsonSerializer.Deserialize<Dictionary<string, SettingEntry>>(File.ReadAllText(_filePath))
+                : new Dictionary<string, SettingEntry>();
         }
     }
 }
