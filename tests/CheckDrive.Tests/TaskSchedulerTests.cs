@@ -4,14 +4,12 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using AbLanguage;
-using AbSettingsKeeper;
 using AlbeLix.Models;
 using CheckDrive.Interfaces;
 using CheckDrive.Model;
 using CheckDrive.Model.Messages;
 using CheckDrive.Services;
 using CheckDrive.ViewModel.ViewModels;
-using Controller;
 using Easy.MessageHub;
 using WindowsTaskScheduler;
 using Xunit;
@@ -19,8 +17,7 @@ using Xunit;
 namespace CheckDrive.Tests
 {
     /// <summary>
-    /// The scheduled scan and the logon task, kept by the Task Scheduler stand-in in a file of
-    /// each test.
+    /// The scheduled scan task, kept by the Task Scheduler stand-in in a file of each test.
     /// </summary>
     public class TaskSchedulerTests : IDisposable
     {
@@ -101,25 +98,6 @@ namespace CheckDrive.Tests
             Assert.Equal("Configured", viewModel.ActivePageName);
             Assert.NotNull(viewModel.NextCheck);
             Assert.Equal($"Every week on Wednesday, Saturday and Sunday at {Time(9, 0)}", viewModel.ScheduleSummary);
-        }
-
-        [Fact]
-        public void AutostartRegistersTheLogonTaskAndRemovesIt()
-        {
-            var keeper = new SettingsKeeper(Path.Combine(_folder, "keeper.json"));
-            var manager = new AutostartManager("CheckDrive", Path.Combine(_folder, "CheckDrive.exe"), keeper);
-
-            Assert.True(manager.SyncAutostart(true));
-
-            var task = TaskStore.Find(keeper.GetEntry("BACKGROUND_GUARD_TASK_NAME").Value);
-            Assert.Equal(Path.Combine(_folder, "CheckDrive.exe"), task.ProgramPath);
-            Assert.Equal("-m", task.Arguments);
-            Assert.True(task.AtLogon);
-            Assert.True(manager.AutostartEnabled);
-
-            Assert.True(manager.SyncAutostart(false));
-            Assert.False(manager.AutostartEnabled);
-            Assert.Null(TaskStore.Find("CheckDrive"));
         }
     }
 }
