@@ -7,6 +7,10 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using AbFlexTrans;
+using AbLog;
+using AbLog.Commons.Enumerations;
+using AbLog.Commons.Interfaces;
+using AlbeLix.Models;
 using AbSettingsKeeper;
 using AbSettingsKeeper.Managers;
 
@@ -26,7 +30,9 @@ namespace AbSettings
 
     public static class G
     {
-        private static readonly object _logLock = new object();
+        private static readonly Lazy<IAbLog> _log = new Lazy<IAbLog>(() => new Log(
+            new AppInformation { AppName = S.AppName }, null, AbLogLevel.Info,
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), S.AppName ?? string.Empty, S.AppName + ".log")));
         private static SettingsKeeper _sk;
         private static LanguageInfo _language;
 
@@ -73,29 +79,18 @@ namespace AbSettings
 
         public static string GetAppDirectory() => AppDomain.CurrentDomain.BaseDirectory;
 
+        /// <summary>
+        /// Writes to the application's log file in the user's local application data, through the
+        /// AbLog logger.
+        /// </summary>
         public static void log(string message)
         {
-            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), S.AppName ?? string.Empty, S.AppName + ".log");
-            try
-            {
-                lock (_logLock)
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(path));
-                    File.AppendAllText(path, DateTime.Now.ToString("s", CultureInfo.InvariantCulture) + " " + message + Environment.NewLine);
-                }
-            }
-            catch (IOException)
-            {
-                // A log that cannot be written loses the line; the caller goes on.
-            }
-            catch (UnauthorizedAccessException)
-            {
-            }
+            _log.Value.Info(message);
         }
 
         public static void log(Exception exception)
         {
-            log(exception?.ToString());
+            _log.Value.Error(exception);
         }
 
         private static LanguageInfo LoadLanguage(string culture)

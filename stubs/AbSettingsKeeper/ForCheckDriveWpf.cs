@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text.Json;
 using AbSettingsKeeper.Managers;
 
 namespace AbSettingsKeeper.Managers
@@ -68,7 +67,7 @@ namespace AbSettingsKeeper
             var entries = Read();
             if (entry != null && entries.Remove(entry.Key))
             {
-                File.WriteAllText(_filePath, JsonSerializer.Serialize(entries));
+                Write(entries);
             }
         }
     }

@@ -50,6 +50,11 @@ namespace AbSettingsKeeper
         {
             var entries = Read();
             entries[entry.Key] = entry;
+            Write(entries);
+        }
+
+        private void Write(Dictionary<string, SettingEntry> entries)
+        {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_filePath)));
             File.WriteAllText(_filePath, JsonSerializer.Serialize(entries));
         }
