@@ -4,7 +4,8 @@ namespace AlbeLix.Models
     public enum Purpose
     {
         WebsiteShareware = 0,
-        Website = 1
+        // The program calls the shareware edition the website version: its Website checks hold for it.
+        Website = WebsiteShareware
     }
 
     public class Features
