@@ -117,6 +117,12 @@ namespace Controller
                         }
                     }
 
+                    // Only disks that carry a logical disk are listed; a card reader without a card has none.
+                    if (drive.LogicalDisks.Count == 0)
+                    {
+                        continue;
+                    }
+
                     drive.SmartAttributes = ReadSmartAttributes(Find(smartData, drive.PNPDeviceID), Find(smartThresholds, drive.PNPDeviceID));
                     drive.Life = GetLife(drive.SmartAttributes);
 

@@ -146,11 +146,11 @@ namespace CheckDrive.Tests
         }
 
         [Fact]
-        public void TheGuardIsFoundByTheBackgroundGuardArgumentOfAProcessOfThisName()
+        public void TheGuardIsFoundAndStoppedByTheBackgroundGuardArgumentOfAProcessOfThisName()
         {
-            var isRunning = typeof(BackgroundGuardService).Assembly.GetType("CheckDrive.Helpers.BackgroundGuardHelper")
-                .GetMethod("IsBackgroundGuardProcessRunning", BindingFlags.NonPublic | BindingFlags.Static);
-            bool IsRunning() => (bool)isRunning.Invoke(null, new object[] { (IAbLog)null });
+            var helper = typeof(BackgroundGuardService).Assembly.GetType("CheckDrive.Helpers.BackgroundGuardHelper");
+            object Call(string method) => helper.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { (IAbLog)null });
+            bool IsRunning() => (bool)Call("IsBackgroundGuardProcessRunning");
 
             // A shell under this process's name stands for a second instance of the program.
             var name = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), Process.GetCurrentProcess().ProcessName);
@@ -173,10 +173,18 @@ namespace CheckDrive.Tests
                 try
                 {
                     Assert.True(IsRunning());
+
+                    // Stopping the guard leaves the other instance, e.g. a scheduled scan, running.
+                    Assert.Equal(true, Call("StopBackgroundGuardProcess"));
+                    Assert.True(guard.WaitForExit(5000));
+                    Assert.False(other.HasExited);
                 }
                 finally
                 {
-                    guard.Kill();
+                    if (!guard.HasExited)
+                    {
+                        guard.Kill();
+                    }
                 }
             }
             finally

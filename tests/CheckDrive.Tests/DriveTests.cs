@@ -70,7 +70,8 @@ namespace CheckDrive.Tests
             var control = Initialize(out var finishedBeforeReturn);
 
             Assert.True(finishedBeforeReturn);
-            Assert.Equal(new[] { "HDD 500", "SSD 250", "Card reader" }, control.Drives.Select(x => x.Name));
+            // The card reader has no card, so no logical disk: it is not listed.
+            Assert.Equal(new[] { "HDD 500", "SSD 250" }, control.Drives.Select(x => x.Name));
 
             var hdd = control.Drives[0];
             Assert.Equal(@"\\.\PHYSICALDRIVE0", hdd.DeviceID);
@@ -98,10 +99,6 @@ namespace CheckDrive.Tests
             Assert.Equal(SmartAttributeType.SsdLife, ssd.SmartAttributes.Single().Type);
             Assert.Equal(35, ssd.Life);
             Assert.Equal(State.Bad, HealthStateHelper.GetState(ssd.Life));
-
-            // No media: no size, no partitions, no S.M.A.R.T. data.
-            var cardReader = control.Drives[2];
-            Assert.Equal((0m, 0, 0, 0), (cardReader.Size, cardReader.LogicalDisks.Count, cardReader.SmartAttributes.Count, cardReader.Life));
         }
 
         [Fact]

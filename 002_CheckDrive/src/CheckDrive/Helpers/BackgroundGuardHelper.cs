@@ -27,13 +27,7 @@ namespace CheckDrive.Helpers
 
                 foreach (var process in processes)
                 {
-                    // WMI is queried because the Process class does not expose another process's
-                    // command line.
-                    using var searcher = new System.Management.ManagementObjectSearcher("SELECT CommandLine FROM Win32_Process WHERE ProcessId = " + process.Id);
-                    using var objects = searcher.Get();
-                    var commandLine = objects.Cast<System.Management.ManagementBaseObject>().SingleOrDefault()?["CommandLine"]?.ToString();
-
-                    if (!commandLine.Contains("-backgroundGuard", StringComparison.OrdinalIgnoreCase))
+                    if (!IsBackgroundGuard(process))
                     {
                         continue;
                     }
@@ -49,6 +43,17 @@ namespace CheckDrive.Helpers
                 log?.Error("Error while checking for BackgroundGuard process", e);
                 return false;
             }
+        }
+
+        private static bool IsBackgroundGuard(Process process)
+        {
+            // WMI is queried because the Process class does not expose another process's
+            // command line.
+            using var searcher = new System.Management.ManagementObjectSearcher("SELECT CommandLine FROM Win32_Process WHERE ProcessId = " + process.Id);
+            using var objects = searcher.Get();
+            var commandLine = objects.Cast<System.Management.ManagementBaseObject>().SingleOrDefault()?["CommandLine"]?.ToString();
+
+            return commandLine.Contains("-backgroundGuard", StringComparison.OrdinalIgnoreCase);
         }
 
         internal static bool StartBackgroundGuardProcess(IAbLog log, AppInformation appInformation)
@@ -89,8 +94,8 @@ namespace CheckDrive.Helpers
         }
 
         /// <summary>
-        /// Returns null when no other instance runs, true after killing one, and false on error. It
-        /// kills the first other process with the same name, which may not be the guard.
+        /// Returns null when no other instance runs, true after killing the other instance that
+        /// runs with -backgroundGuard (or finding none), and false on error.
         /// </summary>
         internal static bool? StopBackgroundGuardProcess(IAbLog log)
         {
@@ -106,7 +111,7 @@ namespace CheckDrive.Helpers
                     return null;
                 }
 
-                var exe = processes.FirstOrDefault(x => x.Id != currentProcess.Id);
+                var exe = processes.FirstOrDefault(x => x.Id != currentProcess.Id && IsBackgroundGuard(x));
 
                 exe?.Kill();
 

@@ -120,6 +120,12 @@ namespace CheckDrive.ViewModel.ViewModels
             private set => SetProperty(ref _filesystems, value);
         }
 
+        /// <summary>
+        /// Whether the user opened the drive's dashboard tile; the tile is made again with it when
+        /// the list is refreshed.
+        /// </summary>
+        public bool IsExpanded { get; set; }
+
         public int Life
         {
             get => _life;
