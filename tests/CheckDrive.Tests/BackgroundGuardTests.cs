@@ -105,6 +105,18 @@ namespace CheckDrive.Tests
         }
 
         [Fact]
+        public void ADiskWithoutAVolumeIsPassedOverWhenTheBaselineIsMadeAndCompared()
+        {
+            // Listed first, so the disks after it are still reached.
+            List<Drive> WithCardReader(List<Drive> disks) => disks.Prepend(new Drive { Name = "Card reader", PNPDeviceID = "R" }).ToList();
+
+            _hub.Publish(new DriveInitializationReady(WithCardReader(Disks())));
+            _hub.Publish(new DriveUpdateReady(WithCardReader(Disks(5, 1, 0))));
+
+            Assert.Equal(NotificationType.SmartErrorsFound, Assert.Single(_notifications).NotificationType);
+        }
+
+        [Fact]
         public void AlertsAreCountedPerDiskAndAttributeInTheErrorsFile()
         {
             _hub.Publish(new DriveInitializationReady(Disks()));

@@ -116,9 +116,7 @@ namespace DriveCheck
             {
                 errors = entry.Value;
             }
-            // The split stops at 100 parts. From the 100th entry on, the rest stays joined with
-            // '#', so those entries never match one by one.
-            string[] allErrors = errors.Split(new[] { '#' }, 100);
+            string[] allErrors = errors.Split('#');
             foreach (string error in allErrors)
             {
                 if (line != null && line.Equals(error))

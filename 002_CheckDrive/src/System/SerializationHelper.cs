@@ -26,9 +26,9 @@ namespace System
          var bytes = new byte[stream.Length];
          stream.Read( bytes, 0, bytes.Length );
          stream.Close();
-         // Bytes are decoded with the system ANSI code page; Deserialize uses the same encoding,
-         // so a round trip on one machine matches.
-         return Encoding.Default.GetString( bytes );
+         // The serializer writes UTF-8; Deserialize uses the same encoding, so a round trip
+         // matches.
+         return Encoding.UTF8.GetString( bytes );
       }
 
       /// <summary>
@@ -42,7 +42,7 @@ namespace System
          var stream = new MemoryStream();
          // Must use the same encoding as Serialize, or non-ASCII text in the XML changes on the
          // way back.
-         byte[] data = Encoding.Default.GetBytes( xml );
+         byte[] data = Encoding.UTF8.GetBytes( xml );
          stream.Write( data, 0, data.Length );
          stream.Position = 0;
          XmlSerializer serializer = new XmlSerializer( type );

@@ -62,7 +62,7 @@ namespace CheckDrive.Model
                 foreach (var i in groups)
                 {
                     // Error code "1" is scored in steps by its count: for example 45 occurrences
-                    // add 4, 130 add 6. The 30 and 60 steps both add 4.
+                    // add 3, 130 add 6.
                     if (i.ErrorNum.Equals("1", StringComparison.OrdinalIgnoreCase))
                     {
                         if (i.Number >= 120)
@@ -77,7 +77,7 @@ namespace CheckDrive.Model
                         }
                         else if (i.Number >= 30)
                         {
-                            errors += 4;
+                            errors += 3;
                         }
                         else if (i.Number >= 10)
                         {

@@ -174,8 +174,8 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
             foreach (Drive drive1 in drives)
             {
                 // Only drives whose first logical disk has DriveType 3 and that have SMART
-                // attributes are compared. LogicalDisks must not be empty here.
-                if (drive1.LogicalDisks[0].DriveType == 3 && drive1.SmartAttributes != null && drive1.SmartAttributes.Count > 0)
+                // attributes are compared; a drive without a logical disk is passed over.
+                if (drive1.LogicalDisks.FirstOrDefault()?.DriveType == 3 && drive1.SmartAttributes != null && drive1.SmartAttributes.Count > 0)
                 {
                     Drive? driveFromContainer = _driveContainer.GetDrive(drive1);
                     if (driveFromContainer is not null)
@@ -352,7 +352,7 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
         {
             // Uses the same filter as the comparison loop, so every drive in the baseline can be
             // compared.
-            if (drive.LogicalDisks[0].DriveType == 3 && drive.SmartAttributes is not null && drive.SmartAttributes.Count > 0 && !_driveContainer.Drives.Contains(drive))
+            if (drive.LogicalDisks.FirstOrDefault()?.DriveType == 3 && drive.SmartAttributes is not null && drive.SmartAttributes.Count > 0 && !_driveContainer.Drives.Contains(drive))
             {
                 _driveContainer.Drives.Add(drive);
             }

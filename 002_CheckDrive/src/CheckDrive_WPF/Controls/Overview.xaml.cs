@@ -57,7 +57,7 @@ namespace CheckDrive_WPF.Controls
             {
                 // README.md is looked up two directory levels above the app directory;
                 // LanguageFileWriter.exe below uses the same base.
-                text = File.ReadAllText(Directory.GetParent(G.GetAppDirectory()).Parent.FullName + "\\README.md", Encoding.UTF7);
+                text = File.ReadAllText(Directory.GetParent(G.GetAppDirectory()).Parent.FullName + "\\README.md", Encoding.UTF8);
             }
             catch (Exception exc) { }
 

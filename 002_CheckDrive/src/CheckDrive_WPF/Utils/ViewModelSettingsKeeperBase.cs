@@ -34,7 +34,7 @@ namespace CheckDrive_WPF.Utils
                     G.Sk.SetEntry(property, value);
                 }
 
-                G.log((string)propInf.GetValue(this, null));
+                G.log(propInf.GetValue(this, null)?.ToString());
 
                 // Listeners are notified after the value is stored.
                 InvokePropertyChanged(property);

@@ -135,10 +135,14 @@ namespace DriveCheck.Check {
 		{
 			get
 			{
-				// Returns a copy so callers cannot change the internal list.
-				string[] output = new string[processOutput.Count];
-				processOutput.CopyTo(output);
-				return output;
+				// Returns a copy so callers cannot change the internal list; taken under the lock,
+				// as lines arrive on another thread.
+				lock(this.syncLock)
+				{
+					string[] output = new string[processOutput.Count];
+					processOutput.CopyTo(output);
+					return output;
+				}
 			}
 		}
 

@@ -127,8 +127,9 @@ namespace DriveCheck.GUI {
                 }
                 ClusterRange oldRange = (ClusterRange)mainMapRanges[cldKey];
                 
-                //Don't do anything if we are just setting the same state.
-                if(oldRange.clType == clType)
+                //Don't do anything if we are just setting the same state, or if the extent lies
+                //past the drawn map (its last ranges are cut off).
+                if(oldRange == null || oldRange.clType == clType)
                     continue;
 
                 lock(syncLock) {

@@ -197,7 +197,8 @@ namespace DriveCheck.Tips
                 {
                     Save();
                 }
-                return true;
+                // A file without a drive list, or of another type, counts as unreadable.
+                return this.saveObject != null;
             }
             return false;
         }

@@ -345,7 +345,7 @@ namespace DriveCheck.Tips
                 // Launch the program
                 Process process = new System.Diagnostics.Process();
                 process.StartInfo.UseShellExecute = false;
-                process.StartInfo.FileName = installLocation + @"WashAndGo.exe";
+                process.StartInfo.FileName = installLocation + @"Purgatio.exe";
 
                 try
                 {

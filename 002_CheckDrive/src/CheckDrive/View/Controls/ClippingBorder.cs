@@ -104,7 +104,8 @@ namespace CheckDrive.View.Controls
             {
                 if (Circular)
                 {
-                    _oldCornerRadius = CornerRadius;
+                    // Kept from the first switch on, so a later load does not store the circular one.
+                    _oldCornerRadius ??= CornerRadius;
                     // Uses the current actual size, which is known once Loaded has run. Before
                     // that the size is zero, so the radius would be zero.
                     InternalSetCornerRadius(new System.Windows.CornerRadius(System.Math.Min(ActualHeight, ActualWidth) / 2));
@@ -112,6 +113,7 @@ namespace CheckDrive.View.Controls
                 else if (_oldCornerRadius.HasValue)
                 {
                     InternalSetCornerRadius(_oldCornerRadius.Value);
+                    _oldCornerRadius = null;
                 }
             }
 

@@ -50,9 +50,16 @@ namespace CheckDrive.View.Controls
 
             InitializeComponent();
             
-            // The handler is never detached, so the language service keeps each control instance
-            // reachable for as long as it lives.
+            // Detached while the control is unloaded, so the language service does not keep it
+            // alive; loading it again attaches it and takes the current day names.
             AbstractApplication.Language.LanguageChanged += LanguageChanged;
+            Loaded += (sender, e) =>
+            {
+                AbstractApplication.Language.LanguageChanged -= LanguageChanged;
+                AbstractApplication.Language.LanguageChanged += LanguageChanged;
+                LanguageChanged(null);
+            };
+            Unloaded += (sender, e) => AbstractApplication.Language.LanguageChanged -= LanguageChanged;
         }
 
         /// <summary>

@@ -376,8 +376,8 @@ namespace CheckDrive.View.Controls
             }
 
             // SetCurrentValue keeps any binding on SelectedTime, where a local value would replace
-            // it.
-            timePicker.SetCurrentValue(SelectedTimeProperty, new TimeSpan(hour, minute, 0));
+            // it. A minute rounded up to 60 carries into the next hour, and past 23:59 to midnight.
+            timePicker.SetCurrentValue(SelectedTimeProperty, TimeSpan.FromMinutes((hour * 60 + minute) % (24 * 60)));
         }
 
         private static void OnSelectableMinuteIntervalChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -52,6 +52,7 @@ namespace CheckDrive.View.Extensions
                 // The value-changed handler fires only on later text changes, so the current text
                 // has to be converted here.
                 ApplyTextCase(d); // It should be applied manually at first time.
+                descriptor.RemoveValueChanged(d, OnTextChanged); // One subscription, whatever the old case.
                 descriptor.AddValueChanged(d, OnTextChanged); // Subscribe the event handler.
             }
         }

@@ -15,7 +15,7 @@ namespace CheckDrive.ViewModel.Commands
 
         public void Execute(object parameter)
         {
-            Application.Current.Shutdown(1);
+            Application.Current.Shutdown();
         }
 
         /// <summary>

@@ -202,6 +202,7 @@ namespace CheckDrive.ViewModel.ViewModels
         private void DriveViewModels_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             InvokePropertyChanged(nameof(DriveNavigationButtonVisible));
+            InvokePropertyChanged(nameof(ListViewColumnCount));
             InvokePropertyChanged(nameof(ListViewItemWidth));
         }
 

@@ -255,14 +255,17 @@ namespace CheckDrive.ViewModel.ViewModels
             // thread.
             BindingOperations.EnableCollectionSynchronization(SmartAttributeViewModels, _smartLock);
 
-            // A value persisted for this device id wins over the drive's reported life. It is read
-            // before Life stores the reported value under that id, and written to the backing
-            // field, so it raises no change notification and is not saved back.
+            // A value persisted for this device id wins over the drive's reported life. It is
+            // written to the backing field, so it raises no change notification and its entry
+            // keeps the saved value; only without one does Life store the reported value.
             var hasSavedValue = App.Settings.DeviceLifeDictionary.TryGetValue(this.PnpDeviceId, out var savedValue);
-            Life = _drive.Life;
             if (hasSavedValue)
             {
                 _life = savedValue;
+            }
+            else
+            {
+                Life = _drive.Life;
             }
 
             // Re-raising Life on a language switch makes bindings reformat the localized life

@@ -50,9 +50,13 @@ namespace DriveCheck.Logic.Check
         {
             get
             {
-                string[] output = new string[processOutput.Count];
-                processOutput.CopyTo(output);
-                return output;
+                // Taken under the lock, as lines arrive on another thread.
+                lock (this.syncLock)
+                {
+                    string[] output = new string[processOutput.Count];
+                    processOutput.CopyTo(output);
+                    return output;
+                }
             }
         }
 
