@@ -42,8 +42,6 @@ namespace CheckDrive.Tests
                 new Language(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "en.json"), new CultureInfo(culture)),
                 _hub);
 
-        private static string Time(int hours, int minutes) => DateTime.Today.Add(new TimeSpan(hours, minutes, 0)).ToString("t");
-
         [Fact]
         public void SavedScheduleBecomesTheSilentScanTaskAndRemovingItDeletesIt()
         {
@@ -70,7 +68,8 @@ namespace CheckDrive.Tests
                 new Language(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "en.json"), new CultureInfo("en-US")), _hub);
             Assert.Equal("Configured", reloaded.ActivePageName);
             Assert.Equal(DateTime.Today.AddDays(14), reloaded.NextCheck);
-            Assert.Equal($"Every 2 weeks on {DateTime.Today.DayOfWeek} at {Time(0, 0)}", reloaded.ScheduleSummary);
+            // The time is written in the selected language, as the days are.
+            Assert.Equal($"Every 2 weeks on {DateTime.Today.DayOfWeek} at 12:00 AM", reloaded.ScheduleSummary);
 
             viewModel.RemoveTaskCommand.Execute(null);
 
@@ -97,7 +96,7 @@ namespace CheckDrive.Tests
             var viewModel = CreateViewModel("en-GB");
             Assert.Equal("Configured", viewModel.ActivePageName);
             Assert.NotNull(viewModel.NextCheck);
-            Assert.Equal($"Every week on Wednesday, Saturday and Sunday at {Time(9, 0)}", viewModel.ScheduleSummary);
+            Assert.Equal("Every week on Wednesday, Saturday and Sunday at 09:00", viewModel.ScheduleSummary);
         }
     }
 }

@@ -228,7 +228,7 @@ namespace CheckDrive_WPF
                         // the English default whatever the active language is.
                         if (string.IsNullOrEmpty(currentValue))
                         {
-                            G.log(string.Format("PROPERTY {0} NOT SET! Replacing with DefaultValue ", defaultValue));
+                            G.log(string.Format("PROPERTY {0} NOT SET! Replacing with DefaultValue ", propertyName));
                             property.SetValue(this, defaultValue, null);
                         }
                         // The English dictionary always receives the attribute text, never the

@@ -220,7 +220,7 @@ namespace CheckDrive_WPF
                 // CHECK FAILED
                 case 3:
                     var fixedFailedDialog = new CheckFailureDialog(ScanOutput, _checkAlgorithm.ExitCode) { WindowStartupLocation = WindowStartupLocation.CenterScreen, WindowStyle = WindowStyle.None };
-                    fixedFailedDialog.DialogHeader.Title = G.Language.GetEntry("Dialog_Success_Title");
+                    fixedFailedDialog.DialogHeader.Title = G.Language.GetEntry("Dialog_CheckFailure_Title");
                     // The e-mail is sent only when the feature is enabled and a non-blank
                     // recipient is stored, and it is sent before the blocking dialog appears.
                     var recipient = G.Sk.GetValue("EmailWarningRecipient", (string)null);

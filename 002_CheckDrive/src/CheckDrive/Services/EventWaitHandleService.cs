@@ -21,7 +21,8 @@ namespace CheckDrive.Services
 
         public static bool EventWaitHandleExists(string name)
         {
-            EventWaitHandle existingEwh = GetEventWaitHandle(name);
+            // Closed at once: an open handle would keep the event, and the answer, alive.
+            using EventWaitHandle existingEwh = GetEventWaitHandle(name);
 
             return existingEwh != null;
         }

@@ -209,7 +209,7 @@ namespace CheckDrive_WPF.Helper
 
         public static DateTime? GetNextRun()
         {
-            var ts = new Microsoft.Win32.TaskScheduler.TaskService();
+            using var ts = new Microsoft.Win32.TaskScheduler.TaskService();
             Microsoft.Win32.TaskScheduler.TaskFolder folder;
             try
             {
@@ -226,6 +226,7 @@ namespace CheckDrive_WPF.Helper
                 return null;
             }
 
+            using (folder)
             foreach (var t in folder.GetTasks())
             {
                 // Task names match case-insensitively, and the first match is returned.

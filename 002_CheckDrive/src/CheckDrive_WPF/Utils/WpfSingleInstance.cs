@@ -28,7 +28,7 @@ namespace CheckDrive_WPF.Utils
             try
             {
                 // throw an exception if this already exists
-                var _ = EventWaitHandle.OpenExisting(uniquePerUserApplicationName);
+                EventWaitHandle.OpenExisting(uniquePerUserApplicationName).Dispose();
             }
             catch
             {

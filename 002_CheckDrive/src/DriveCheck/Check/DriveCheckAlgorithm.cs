@@ -167,6 +167,8 @@ namespace DriveCheck.Check {
 
 			checkEventArgs = driveCheckArgs;
 
+			// The previous check's process is released before the next one is made.
+			scanProcess?.Dispose();
 			scanProcess = new System.Diagnostics.Process();
 
 			// Startinformationen setzen

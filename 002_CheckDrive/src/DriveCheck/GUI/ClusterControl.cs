@@ -270,7 +270,6 @@ namespace DriveCheck.GUI {
             }
                         
             mainMapRanges.Clear();
-            currentProgressClusterKey = 0;
             cleanup();
             long clusterKey;
             List<int> freeRanges = new List<int>();

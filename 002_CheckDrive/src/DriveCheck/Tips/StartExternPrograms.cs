@@ -41,6 +41,7 @@ namespace DriveCheck.Tips
             if (hklmKey != null)
             {
                 hklmKey.Close();
+                hklmKey2?.Close();
                 isInstalled = true;
             }
             else if (hklmKey2 != null)
@@ -84,6 +85,7 @@ namespace DriveCheck.Tips
                 // null, and the launch is skipped below.
                 installLocation = (string)hklmKey.GetValue("InstallLocation");
                 hklmKey.Close();
+                hklmKey2?.Close();
             }
             else if (hklmKey2 != null)
             {
@@ -152,6 +154,7 @@ namespace DriveCheck.Tips
             if (hklmKey != null)
             {
                 hklmKey.Close();
+                hklmKey2?.Close();
                 isInstalled = true;
             }
             else if (hklmKey2 != null)
@@ -229,6 +232,7 @@ namespace DriveCheck.Tips
             if (hklmKey != null)
             {
                 hklmKey.Close();
+                hklmKey2?.Close();
                 isInstalled = true;
             }
             else if (hklmKey2 != null)
@@ -303,6 +307,7 @@ namespace DriveCheck.Tips
             if (hklmKey != null)
             {
                 hklmKey.Close();
+                hklmKey2?.Close();
                 isInstalled = true;
             }
             else if (hklmKey2 != null)
@@ -330,6 +335,7 @@ namespace DriveCheck.Tips
                 {
                     installLocation = (string)hklmKey.GetValue("InstallLocation");
                     hklmKey.Close();
+                    hklmKey2?.Close();
                 }
                 else if (hklmKey2 != null)
                 {

@@ -173,7 +173,8 @@ namespace DriveCheck.Tips
         /// </summary>
         private void SetToolTip(Control control, String languageString, TipEnum setTip)
         {
-            Image img = tipImgFragmentation.TipImg;
+            // The light of the box that the tooltip belongs to.
+            Image img = control == grpGarbageStatus ? tipImgGarbage.TipImg : control == grpDriveStatus ? tipImgErrors.TipImg : tipImgFragmentation.TipImg;
             DevExpress.Utils.ToolTipTitleItem titleItem1 = new DevExpress.Utils.ToolTipTitleItem();
             titleItem1.Appearance.Image = img;
             titleItem1.Appearance.Options.UseImage = true;

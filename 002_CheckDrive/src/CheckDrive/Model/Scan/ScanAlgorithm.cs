@@ -62,7 +62,8 @@ namespace CheckDrive.Model.Scan
 
         /// <summary>
         /// Returns the exit code and log path, or (-1, null) if starting or running fails. A
-        /// process still alive afterwards is killed without raising Cancelled.
+        /// process still alive afterwards is killed without raising Cancelled, and the process
+        /// object is released.
         /// </summary>
         public async Task<(int, string)> PerformScan()
         {
@@ -91,6 +92,7 @@ namespace CheckDrive.Model.Scan
                     }
                 }
                 catch (InvalidOperationException) {}
+                _scanProcess?.Dispose();
             }
         }
 

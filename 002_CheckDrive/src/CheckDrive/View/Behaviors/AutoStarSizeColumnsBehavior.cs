@@ -33,7 +33,8 @@ namespace CheckDrive.View.Behaviors
         private void DataGrid_Loaded(object sender, RoutedEventArgs e)
         {
             // Subscribing only after Loaded skips size changes during the initial layout; a second
-            // Loaded event adds a duplicate handler.
+            // Loaded event replaces the handler instead of adding another.
+            AssociatedObject.SizeChanged -= DataGrid_SizeChanged;
             AssociatedObject.SizeChanged += DataGrid_SizeChanged;
         }
 

@@ -194,8 +194,10 @@ namespace CheckDrive.View.Controls
         {
             Loaded += OnLoaded;
             // Subscribes to the default LanguageInfo, because OnLanguageInfoChanged only runs when
-            // the value actually changes.
+            // the value actually changes. Unloading the picker lets go of the language, and
+            // loading it again subscribes again.
             LanguageInfo.LanguageChanged += OnAppLanguageChanged;
+            Unloaded += (sender, e) => LanguageInfo.LanguageChanged -= OnAppLanguageChanged;
         }
 
         public override void OnApplyTemplate()
@@ -209,6 +211,8 @@ namespace CheckDrive.View.Controls
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
+            LanguageInfo.LanguageChanged -= OnAppLanguageChanged;
+            LanguageInfo.LanguageChanged += OnAppLanguageChanged;
             // Resolved at load and again on every language change, since Auto depends on the
             // current culture.
             SetEffectiveHourMode();
@@ -412,6 +416,11 @@ namespace CheckDrive.View.Controls
             if (e.NewValue is ILanguage newLanguage)
             {
                 newLanguage.LanguageChanged += OnAppLanguageChanged;
+                // The hour mode, hours and AM/PM texts follow the new language's culture.
+                if (IsLoaded)
+                {
+                    SetEffectiveHourMode();
+                }
             }
         }
 

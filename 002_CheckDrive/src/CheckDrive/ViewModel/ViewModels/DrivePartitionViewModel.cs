@@ -305,17 +305,14 @@ namespace CheckDrive.ViewModel.ViewModels
                 p.Start();
                 p.BeginOutputReadLine();
                 p.BeginErrorReadLine();
+
+                // Only a started fsutil records the last check date and the OK state.
+                _scanService.SetLastScannedDateTime(this);
+                EntryStatus = ScanEntryStatus.EverythingOK;
             }
             catch (Exception ex)
             {
                 _log?.Error("Exception while setting dirty bit.", ex);
-            }
-            finally
-            {
-                // Runs even when fsutil fails to start, so the last check date and the OK state
-                // are recorded either way.
-                _scanService.SetLastScannedDateTime(this);
-                EntryStatus = ScanEntryStatus.EverythingOK;
             }
         }
 
@@ -438,9 +435,7 @@ namespace CheckDrive.ViewModel.ViewModels
             EntryStatus = ScanEntryStatus.Starting;
 
             _currentScanConfiguration = sc;
-            // Every scan adds these handlers again. Finished and progress handlers are removed
-            // when the scan ends, but OnScanStarted is never removed, so it stays attached across
-            // scans.
+            // Every scan adds these handlers again; they are removed when the scan ends.
             _scanService.OnScanProgressUpdated += OnScanProgressUpdated;
             _scanService.OnScanStarted += OnScanStarted;
             _scanService.OnScanFinished += OnScanFinished;
@@ -483,6 +478,7 @@ namespace CheckDrive.ViewModel.ViewModels
             // Removed first, so that this scan's later events, or a repeated finish, are not
             // handled again.
             _scanService.OnScanProgressUpdated -= OnScanProgressUpdated;
+            _scanService.OnScanStarted -= OnScanStarted;
             _scanService.OnScanFinished -= OnScanFinished;
 
             int exitCode = result.exitCode;

@@ -213,7 +213,7 @@ namespace CheckDrive.ViewModel.ViewModels
             // Tuesday and Friday".
             var daysOfWeekText = string.Join(", ", sortedDaysOfWeek.Select((day) => _language.SelectedLanguage.CultureInfo.DateTimeFormat.GetDayName(day)))
                                        .ReplaceLast(", ", $" {_and} ", StringComparison.Ordinal);
-            var timeOfDayText = new DateTime(DateTime.Today.Ticks).Add(TimeOfDay).ToString("t");
+            var timeOfDayText = new DateTime(DateTime.Today.Ticks).Add(TimeOfDay).ToString("t", _language.SelectedLanguage.CultureInfo);
 
             ScheduleSummary = _language.GetTranslation("CheckDrive.TaskScheduler.Summary.Template")
                                        .Format(weekInterval => weekIntervalText,

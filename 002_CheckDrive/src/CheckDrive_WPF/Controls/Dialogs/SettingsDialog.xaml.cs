@@ -48,6 +48,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                 if (!string.IsNullOrEmpty(message) && message.Equals("Settings", StringComparison.OrdinalIgnoreCase))
                 {
                     G.Sk = null;
+                    _startWithWindows = G.Sk.GetValue("StartBackgroundguardWithWindows", true);
                     InvokePropertyChanged("StartWithWindows");
                 }
             }
