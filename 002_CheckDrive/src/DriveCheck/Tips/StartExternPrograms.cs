@@ -119,7 +119,7 @@ namespace DriveCheck.Tips
             if (File.Exists(exePath))
             {
                 // Launch the program
-                Process process = new System.Diagnostics.Process();
+                using Process process = new System.Diagnostics.Process();
                 // With shell execution off, FileName must be the executable itself, started
                 // directly and not through file associations.
                 process.StartInfo.UseShellExecute = false;
@@ -187,6 +187,7 @@ namespace DriveCheck.Tips
                 {
                     installLocation = (string)hklmKey.GetValue("InstallLocation");
                     hklmKey.Close();
+                    hklmKey2?.Close();
                 }
                 else if (hklmKey2 != null)
                 {
@@ -201,7 +202,7 @@ namespace DriveCheck.Tips
 
                 // Launch the program
 
-                Process process = new System.Diagnostics.Process();
+                using Process process = new System.Diagnostics.Process();
                 process.StartInfo.UseShellExecute = false;
                 // The file name is appended with no separator, so this relies on InstallLocation
                 // ending in a backslash, e.g. "C:\Tools\" gives "C:\Tools\JetDrive.exe".
@@ -263,6 +264,7 @@ namespace DriveCheck.Tips
                 {
                     installLocation = (string)hklmKey.GetValue("InstallLocation");
                     hklmKey.Close();
+                    hklmKey2?.Close();
                 }
                 else if (hklmKey2 != null)
                 {
@@ -277,7 +279,7 @@ namespace DriveCheck.Tips
 
                 // Launch the program
 
-                Process process = new System.Diagnostics.Process();
+                using Process process = new System.Diagnostics.Process();
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.FileName = installLocation + @"WashAndGo.exe";
 
@@ -349,7 +351,7 @@ namespace DriveCheck.Tips
                 }
 
                 // Launch the program
-                Process process = new System.Diagnostics.Process();
+                using Process process = new System.Diagnostics.Process();
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.FileName = installLocation + @"Purgatio.exe";
 

@@ -107,6 +107,8 @@ namespace DriveCheck.Logic.Check
             _driveType = driveCheckArgs.driveType;
             this.checkEventArgs = driveCheckArgs;
 
+            // The previous check's process is released before the next one is made.
+            scanProcess?.Dispose();
             // chkdsk output is decoded as code page 850, then passed through Encode.ToUnicode.
             scanProcess = new Process
             {
