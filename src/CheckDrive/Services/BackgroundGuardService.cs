@@ -41,14 +41,14 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
 
         try
         {
-            var s = ApplicationPathHelper.GetApplicationLocalAppDataPath(appInformation);
+            var dataPath = ApplicationPathHelper.GetApplicationLocalAppDataPath(appInformation);
 
-            if (!string.IsNullOrEmpty(s))
+            if (!string.IsNullOrEmpty(dataPath))
             {
                 // If the data path is empty, both paths stay null. The file calls then fail, and
                 // those failures are logged or caught.
-                _smartDataFilePath = Path.Combine(s, "bg_smart.json");
-                _errorContainer = new ErrorContainer(Path.Combine(s, "bg_errors.json"));
+                _smartDataFilePath = Path.Combine(dataPath, "bg_smart.json");
+                _errorContainer = new ErrorContainer(Path.Combine(dataPath, "bg_errors.json"));
             }
         }
         catch (Exception e)
@@ -171,16 +171,16 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
             }
 
 
-            foreach (Drive drive1 in drives)
+            foreach (Drive currentDrive in drives)
             {
                 // Only drives whose first logical disk has DriveType 3 and that have SMART
                 // attributes are compared; a drive without a logical disk is passed over.
-                if (drive1.LogicalDisks.FirstOrDefault()?.DriveType == 3 && drive1.SmartAttributes != null && drive1.SmartAttributes.Count > 0)
+                if (currentDrive.LogicalDisks.FirstOrDefault()?.DriveType == 3 && currentDrive.SmartAttributes != null && currentDrive.SmartAttributes.Count > 0)
                 {
-                    Drive? driveFromContainer = _driveContainer.GetDrive(drive1);
+                    Drive? driveFromContainer = _driveContainer.GetDrive(currentDrive);
                     if (driveFromContainer is not null)
                     {
-                        if (!CheckSingleDriveForSmartDataAlerts(driveFromContainer, drive1, ref valueName, ref critical, ref valueId))
+                        if (!CheckSingleDriveForSmartDataAlerts(driveFromContainer, currentDrive, ref valueName, ref critical, ref valueId))
                         {
                             drive = driveFromContainer;
                             return false;
@@ -190,7 +190,7 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
 
                     // A drive not seen before is added to the baseline and saved, so it is
                     // compared from the next update on.
-                    _driveContainer.Drives.Add(drive1);
+                    _driveContainer.Drives.Add(currentDrive);
                     SerializeDrives();
                 }
             }
@@ -212,16 +212,16 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
     {
         if (driveFromContainer.SmartAttributes != null && currentDrive.SmartAttributes != null && driveFromContainer.SmartAttributes.Count > 0 && currentDrive.SmartAttributes.Count > 0)
         {
-            List<SmartAttribute>? list1 = driveFromContainer.SmartAttributes;
-            List<SmartAttribute>? list2 = currentDrive.SmartAttributes;
+            List<SmartAttribute>? storedAttributes = driveFromContainer.SmartAttributes;
+            List<SmartAttribute>? currentAttributes = currentDrive.SmartAttributes;
 
-            SmartAttribute? item1 = list1.Find(p => p.Id == 5);
-            SmartAttribute? item2 = list2.Find(p => p.Id == 5);
-            if (item1 is not null && item2 is not null)
+            SmartAttribute? storedAttribute = storedAttributes.Find(p => p.Id == 5);
+            SmartAttribute? currentAttribute = currentAttributes.Find(p => p.Id == 5);
+            if (storedAttribute is not null && currentAttribute is not null)
             {
                 // For example, a stored Value of 100 and a current Value of 98 gives a critical
                 // alert, even if the raw count did not change.
-                if (item2.Value < item1.Value)
+                if (currentAttribute.Value < storedAttribute.Value)
                 {
                     valueName = "ReallocatedSectorCount";
                     critical = true;
@@ -229,7 +229,7 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
                     IncreaseValue(currentDrive.ToString(), "5");
                     return false;
                 }
-                if (item2.RawValue1 > item1.RawValue1)
+                if (currentAttribute.RawValue1 > storedAttribute.RawValue1)
                 {
                     valueName = "ReallocatedSectorCount";
                     valueId = 5;
@@ -239,11 +239,11 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
                 }
             }
 
-            item1 = list1.Find(p => p.Id == 198);
-            item2 = list2.Find(p => p.Id == 198);
-            if (item1 is not null && item2 is not null)
+            storedAttribute = storedAttributes.Find(p => p.Id == 198);
+            currentAttribute = currentAttributes.Find(p => p.Id == 198);
+            if (storedAttribute is not null && currentAttribute is not null)
             {
-                if (item2.Value < item1.Value)
+                if (currentAttribute.Value < storedAttribute.Value)
                 {
                     valueName = "ReportedUncorrectableErrors";
                     valueId = 198;
@@ -251,7 +251,7 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
                     IncreaseValue(currentDrive.ToString(), "198");
                     return false;
                 }
-                if (item2.RawValue1 > item1.RawValue1)
+                if (currentAttribute.RawValue1 > storedAttribute.RawValue1)
                 {
                     valueName = "ReportedUncorrectableErrors";
                     valueId = 198;
@@ -261,11 +261,11 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
                 }
             }
 
-            item1 = list1.Find(p => p.Id == 197);
-            item2 = list2.Find(p => p.Id == 197);
-            if (item1 is not null && item2 is not null)
+            storedAttribute = storedAttributes.Find(p => p.Id == 197);
+            currentAttribute = currentAttributes.Find(p => p.Id == 197);
+            if (storedAttribute is not null && currentAttribute is not null)
             {
-                if (item2.Value < item1.Value)
+                if (currentAttribute.Value < storedAttribute.Value)
                 {
                     valueName = "CurrentPendingSectorCount";
                     valueId = 197;
@@ -273,7 +273,7 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
                     IncreaseValue(currentDrive.ToString(), "197");
                     return false;
                 }
-                if (item2.RawValue1 > item1.RawValue1)
+                if (currentAttribute.RawValue1 > storedAttribute.RawValue1)
                 {
                     valueName = "CurrentPendingSectorCount";
                     valueId = 197;
@@ -300,21 +300,21 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
                 // This looks up the current reading in the live list and the baseline entry by the
                 // same key (CompareTo) that found the alert, so two disks with one model name
                 // cannot swap and the alert cannot repeat.
-                Drive? driveFromDriveContainer = drives.FirstOrDefault(x => x.CompareTo(drive) == 0);
-                if (driveFromDriveContainer is not null)
+                Drive? currentDrive = drives.FirstOrDefault(x => x.CompareTo(drive) == 0);
+                if (currentDrive is not null)
                 {
-                    Drive? drive2 = _driveContainer.GetDrive(drive);
-                    if (driveFromDriveContainer.SmartAttributes is not null)
+                    Drive? storedDrive = _driveContainer.GetDrive(drive);
+                    if (currentDrive.SmartAttributes is not null)
                     {
-                        if (drive2?.SmartAttributes is not null && driveFromDriveContainer.SmartAttributes.Count > 0 && drive2.SmartAttributes.Count > 0)
+                        if (storedDrive?.SmartAttributes is not null && currentDrive.SmartAttributes.Count > 0 && storedDrive.SmartAttributes.Count > 0)
                         {
-                            SmartAttribute? item1 = driveFromDriveContainer.SmartAttributes.Find(p => p.Id == valueId);
-                            int index = drive2.SmartAttributes.FindIndex(p => p.Id == valueId);
-                            if (item1 is not null && index >= 0)
+                            SmartAttribute? currentAttribute = currentDrive.SmartAttributes.Find(p => p.Id == valueId);
+                            int index = storedDrive.SmartAttributes.FindIndex(p => p.Id == valueId);
+                            if (currentAttribute is not null && index >= 0)
                             {
                                 // The current value replaces the stored one, so the same change
                                 // does not alert again.
-                                drive2.SmartAttributes[index] = item1;
+                                storedDrive.SmartAttributes[index] = currentAttribute;
                                 // serialize drives
                                 SerializeDrives();
                                 _errorContainer?.Handled(drive.ToString(), valueId.ToString(CultureInfo.InvariantCulture));
@@ -338,10 +338,10 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
     {
         // The reminder threshold is a fixed 30 days. With no recorded start date, the reminder is
         // always due.
-        int reminder = 30;
+        int reminderDays = 30;
         if (_appSettings.LastStartDate.HasValue)
         {
-            return (DateTime.Now - _appSettings.LastStartDate.Value).TotalDays >= reminder;
+            return (DateTime.Now - _appSettings.LastStartDate.Value).TotalDays >= reminderDays;
         }
         return true;
     }
