@@ -215,8 +215,8 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
             List<SmartAttribute>? storedAttributes = driveFromContainer.SmartAttributes;
             List<SmartAttribute>? currentAttributes = currentDrive.SmartAttributes;
 
-            SmartAttribute? storedAttribute = storedAttributes.Find(p => p.Id == 5);
-            SmartAttribute? currentAttribute = currentAttributes.Find(p => p.Id == 5);
+            SmartAttribute? storedAttribute = storedAttributes.Find(p => p.Id == (byte)SmartAttributeType.ReallocatedSectorsCount);
+            SmartAttribute? currentAttribute = currentAttributes.Find(p => p.Id == (byte)SmartAttributeType.ReallocatedSectorsCount);
             if (storedAttribute is not null && currentAttribute is not null)
             {
                 // For example, a stored Value of 100 and a current Value of 98 gives a critical
@@ -239,8 +239,8 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
                 }
             }
 
-            storedAttribute = storedAttributes.Find(p => p.Id == 198);
-            currentAttribute = currentAttributes.Find(p => p.Id == 198);
+            storedAttribute = storedAttributes.Find(p => p.Id == (byte)SmartAttributeType.UncorrectableSectorCount);
+            currentAttribute = currentAttributes.Find(p => p.Id == (byte)SmartAttributeType.UncorrectableSectorCount);
             if (storedAttribute is not null && currentAttribute is not null)
             {
                 if (currentAttribute.Value < storedAttribute.Value)
@@ -261,8 +261,8 @@ public class BackgroundGuardService : IBackgroundGuardService, IStartable
                 }
             }
 
-            storedAttribute = storedAttributes.Find(p => p.Id == 197);
-            currentAttribute = currentAttributes.Find(p => p.Id == 197);
+            storedAttribute = storedAttributes.Find(p => p.Id == (byte)SmartAttributeType.CurrentPendingSectorCount);
+            currentAttribute = currentAttributes.Find(p => p.Id == (byte)SmartAttributeType.CurrentPendingSectorCount);
             if (storedAttribute is not null && currentAttribute is not null)
             {
                 if (currentAttribute.Value < storedAttribute.Value)
