@@ -73,7 +73,7 @@ public class TaskSchedulerService : ITaskSchedulerService
                 (short)config.WeekInterval,
                 GetTriggerDays(config.DaysOfWeek),
                 true);
-            var status = AutostartEntryFactory.GetAutostartTaskSchedulerEntry(_appInformation,
+            var entry = AutostartEntryFactory.GetAutostartTaskSchedulerEntry(_appInformation,
                 taskName,
                 _exePath,
                 "-silentscan",
@@ -87,16 +87,16 @@ public class TaskSchedulerService : ITaskSchedulerService
 
             // An entry that already exists is left unchanged, so a changed configuration does not
             // reach an enabled task from here.
-            if (!status.IsAutostartEnabled)
+            if (!entry.IsAutostartEnabled)
             {
-                status.CreateEntry();
+                entry.CreateEntry();
             }
             else
             {
                 _log?.Info("Entry already existed.");
             }
 
-            nextRun = status.GetNextRun();
+            nextRun = entry.GetNextRun();
 
             return true;
         }
@@ -114,7 +114,7 @@ public class TaskSchedulerService : ITaskSchedulerService
         try
         {
             _log?.Info($"Creating scheduled task '{taskName}', {_exePath}");
-            var status = AutostartEntryFactory.GetAutostartTaskSchedulerEntry(_appInformation,
+            var entry = AutostartEntryFactory.GetAutostartTaskSchedulerEntry(_appInformation,
                 taskName,
                 _exePath,
                 "-backgroundGuard",
@@ -126,9 +126,9 @@ public class TaskSchedulerService : ITaskSchedulerService
                 null,
                 null);
 
-            if (!status.IsAutostartEnabled)
+            if (!entry.IsAutostartEnabled)
             {
-                status.CreateEntry();
+                entry.CreateEntry();
             }
             else
             {
