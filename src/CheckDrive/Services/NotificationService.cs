@@ -114,18 +114,18 @@ namespace CheckDrive.Services
             _messageHub.Subscribe<ShowNotification>(ShowNotification);
         }
 
-        private void ShowNotification(ShowNotification obj)
+        private void ShowNotification(ShowNotification message)
         {
             // Reminders take their own path with a longer duration. Any unknown type throws on the
             // thread that delivers the message.
-            switch (obj.NotificationType)
+            switch (message.NotificationType)
             {
                 case NotificationType.Default:
                 case NotificationType.NoErrors:
                 case NotificationType.Errors:
                 case NotificationType.ErrorsFoundAndFixed:
                 case NotificationType.SmartErrorsFound:
-                    ShowNotificationInternal(new NotificationModel(obj.NotificationType) { DriveName = obj.DriveName }, obj.DrivePartitionViewModel);
+                    ShowNotificationInternal(new NotificationModel(message.NotificationType) { DriveName = message.DriveName }, message.DrivePartitionViewModel);
                     break;
                 
                 case NotificationType.Reminder:
@@ -137,12 +137,12 @@ namespace CheckDrive.Services
             }
         }
 
-        private void ShowNotificationInternal(NotificationModel notificationModel, DrivePartitionViewModel value, int duration = 5000)
+        private void ShowNotificationInternal(NotificationModel notificationModel, DrivePartitionViewModel drivePartitionViewModel, int duration = 5000)
         {
             // Each notification gets a UTC timestamp and a fresh Guid.
             notificationModel.DateTime = DateTime.UtcNow;
             notificationModel.Guid = Guid.NewGuid();
-            notificationModel.DrivePartitionViewModel = value;
+            notificationModel.DrivePartitionViewModel = drivePartitionViewModel;
 
             NotificationViewModel viewModel = new NotificationViewModel(_log, _messageHub, notificationModel);
 
