@@ -20,8 +20,8 @@ namespace CheckDrive.Helpers
         {
             try
             {
-                var processId = Process.GetCurrentProcess().ProcessName;
-                var processes = Process.GetProcessesByName(processId);
+                var processName = Process.GetCurrentProcess().ProcessName;
+                var processes = Process.GetProcessesByName(processName);
 
                 var isRunning = false;
 
@@ -111,9 +111,9 @@ namespace CheckDrive.Helpers
                     return null;
                 }
 
-                var exe = processes.FirstOrDefault(x => x.Id != currentProcess.Id && IsBackgroundGuard(x));
+                var backgroundGuardProcess = processes.FirstOrDefault(x => x.Id != currentProcess.Id && IsBackgroundGuard(x));
 
-                exe?.Kill();
+                backgroundGuardProcess?.Kill();
 
                 log?.Info("BackgroundGuard stopped normally");
                 return true;
