@@ -12,10 +12,10 @@ namespace CheckDrive.Helpers
         /// </summary>
         public static string GetStringForDataSize(double dataSize, DataSize size = DataSize.MByte)
         {
-            var (item1, item2) = Refactor(dataSize, size);
+            var (scaledSize, unit) = ScaleToUnit(dataSize, size);
 
             var template = "{0:#0}";
-            switch (item2)
+            switch (unit)
             {
                 case DataSize.Byte:
                     template = "{0:0.##} B";
@@ -34,19 +34,19 @@ namespace CheckDrive.Helpers
                     break;
             }
 
-            return string.Format(template, item1);
+            return string.Format(template, scaledSize);
         }
 
         /// <summary>
         /// Moves up one unit only while the quotient exceeds 1, so exactly 1024 MB stays "1024 MB".
         /// It stops at TB. This relies on DataSize members being declared in size order.
         /// </summary>
-        private static (double, DataSize) Refactor(double dataSize, DataSize size)
+        private static (double, DataSize) ScaleToUnit(double dataSize, DataSize size)
         {
             if (size != DataSize.TByte && dataSize / _factor > 1)
             {
                 var newSize = size + 1;
-                return Refactor(dataSize / _factor, newSize);
+                return ScaleToUnit(dataSize / _factor, newSize);
             }
 
             return (dataSize, size);
