@@ -55,55 +55,55 @@ namespace CheckDrive.Model
 
             if (_errors != null && _errors.Count > 0)
             {
-                var errors = 0;
+                var score = 0;
 
-                var groups = _errors.Where(x => x.DriveName.Equals(drive)).ToList();
+                var driveErrors = _errors.Where(x => x.DriveName.Equals(drive)).ToList();
 
-                foreach (var i in groups)
+                foreach (var error in driveErrors)
                 {
                     // Error code "1" is scored in steps by its count: for example 45 occurrences
                     // add 3, 130 add 6.
-                    if (i.ErrorNum.Equals("1", StringComparison.OrdinalIgnoreCase))
+                    if (error.ErrorNum.Equals("1", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (i.Number >= 120)
+                        if (error.Number >= 120)
                         {
-                            errors += 6;
-                        } else if (i.Number >= 90)
+                            score += 6;
+                        } else if (error.Number >= 90)
                         {
-                            errors += 5;
-                        } else if (i.Number >= 60)
+                            score += 5;
+                        } else if (error.Number >= 60)
                         {
-                            errors += 4;
+                            score += 4;
                         }
-                        else if (i.Number >= 30)
+                        else if (error.Number >= 30)
                         {
-                            errors += 3;
+                            score += 3;
                         }
-                        else if (i.Number >= 10)
+                        else if (error.Number >= 10)
                         {
-                            errors += 2;
+                            score += 2;
                         }
-                        else if (i.Number >= 0)
+                        else if (error.Number >= 0)
                         {
-                            errors += 1;
+                            score += 1;
                         }
                     }
                     else
                     {
                         // Other codes add their count capped at 9, so 3 occurrences add 3 and 15
                         // add 9.
-                        if (i.Number <= 9)
+                        if (error.Number <= 9)
                         {
-                            errors += i.Number;
+                            score += error.Number;
                         }
                         else
                         {
-                            errors += 9;
+                            score += 9;
                         }
 
                     }
                 }
-                return errors;
+                return score;
             }
             return 0;
         }
@@ -188,10 +188,10 @@ namespace CheckDrive.Model
             {
                 try
                 {
-                    var m = SerializationHelper.JsonDeserializeFromFile<ErrorContainer>(_path);
-                    if (m != null)
+                    var loaded = SerializationHelper.JsonDeserializeFromFile<ErrorContainer>(_path);
+                    if (loaded != null)
                     {
-                        _errors = m.Errors;
+                        _errors = loaded.Errors;
                     }
                 }
                 catch { }
