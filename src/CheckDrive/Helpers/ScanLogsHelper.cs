@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using AlbeLix.Helper;
 using AbDefault;
 using AbLog.Commons.Interfaces;
+using CheckDrive.Model;
 using CheckDrive.Model.Scan;
 
 namespace CheckDrive.Helpers
@@ -38,7 +39,7 @@ namespace CheckDrive.Helpers
                 // For example, drive "C:" at 14:05:09 on 2024-3-07 gives
                 // "scan_C_2024-3-07_14-05-09.log". Colons and spaces are stripped because they are
                 // not allowed in file names.
-                var filename = $"{"scan_"}{driveLetter}_{DateTime.Now:yyyy-M-dd_HH-mm-ss}.log";
+                var filename = $"{StringConstants.ScanLogFilePrefix}{driveLetter}_{DateTime.Now:yyyy-M-dd_HH-mm-ss}.log";
 
                 filename = filename.Replace(":", "");
                 filename = filename.Replace(" ", "_");
