@@ -14,7 +14,7 @@ namespace CheckDrive.Helpers
         public static readonly AbDefault.ViewModel.Commands.ShowApplicationCommand ShowApplication =
             new AbDefault.ViewModel.Commands.ShowApplicationCommand();
 
-        public static readonly MinimizeApplicationCommand MinimzeApplication = new MinimizeApplicationCommand();
+        public static readonly MinimizeApplicationCommand MinimizeApplication = new MinimizeApplicationCommand();
 
         public static readonly ToggleApplicationSizeCommand ToggleApplication = new ToggleApplicationSizeCommand();
 
