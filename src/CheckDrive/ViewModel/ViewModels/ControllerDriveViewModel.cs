@@ -359,13 +359,13 @@ namespace CheckDrive.ViewModel.ViewModels
         /// record the scan time. Code 3 shows an error notification and returns false. Code -1
         /// shows nothing and records nothing.
         /// </summary>
-        private bool OnScheduleScanFinished(ScanConfiguration sc, (int result, string resultMessage) result)
+        private bool OnScheduleScanFinished(ScanConfiguration sc, (int exitCode, string scanLogPath) result)
         {
-            var iResult = result.result;
+            var exitCode = result.exitCode;
 
-            _log?.Info($"Scheduled scan finished for {sc.DrivePartitionViewModel.LetterString} ({iResult}) ({result.resultMessage})");
+            _log?.Info($"Scheduled scan finished for {sc.DrivePartitionViewModel.LetterString} ({exitCode}) ({result.scanLogPath})");
 
-            switch (iResult)
+            switch (exitCode)
             {
                 //no problems
                 case 0:
