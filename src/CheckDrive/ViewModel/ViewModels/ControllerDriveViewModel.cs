@@ -309,11 +309,11 @@ namespace CheckDrive.ViewModel.ViewModels
 
                     // A raw value that does not parse as an int leaves Temperature unchanged and
                     // only logs a warning.
-                    if (attribute.Id.Equals(0xC2)) //Temperature
+                    if ((SmartAttributeType)attribute.Id == SmartAttributeType.Temperature)
                     {
-                        if (int.TryParse(attribute.RawValue, out var temptemp))
+                        if (int.TryParse(attribute.RawValue, out var temperature))
                         {
-                            currentDriveViewModel.Temperature = temptemp;
+                            currentDriveViewModel.Temperature = temperature;
                         }
                         else
                         {
@@ -327,11 +327,11 @@ namespace CheckDrive.ViewModel.ViewModels
                     // a later 0xBE can still fill it.
                     if (currentDriveViewModel.Temperature.Equals(Int32.MinValue))
                     {
-                        if (attribute.Id.Equals(0xBE)) //Airflow Temperature
+                        if ((SmartAttributeType)attribute.Id == SmartAttributeType.AirflowTemperature)
                         {
-                            if (int.TryParse(attribute.RawValue, out var tempTemp))
+                            if (int.TryParse(attribute.RawValue, out var airflowTemperature))
                             {
-                                currentDriveViewModel.Temperature = tempTemp;
+                                currentDriveViewModel.Temperature = airflowTemperature;
                             }
                             else
                             {

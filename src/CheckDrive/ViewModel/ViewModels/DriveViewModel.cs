@@ -408,17 +408,17 @@ namespace CheckDrive.ViewModel.ViewModels
             {
                 SmartAttributeViewModels.Add(_smartAttributeFactory.Invoke(smartAttribute));
 
-                if (smartAttribute.Id.Equals(0xC2) && int.TryParse(smartAttribute.RawValue, out var temperature))
+                if ((SmartAttributeType)smartAttribute.Id == SmartAttributeType.Temperature && int.TryParse(smartAttribute.RawValue, out var temperature))
                     Temperature = temperature;
-                else if (smartAttribute.Id.Equals(0xC2))
+                else if ((SmartAttributeType)smartAttribute.Id == SmartAttributeType.Temperature)
                     _log?.Warn($"Could not convert raw temperature value ({smartAttribute.RawValue})");
                 // Attribute 0xBE is only a fallback while no temperature has been set. If 0xBE
                 // comes before 0xC2 in the list, a later valid 0xC2 still overwrites it.
                 if (Temperature == int.MinValue)
                 {
-                    if (smartAttribute.Id.Equals(0xBE) && int.TryParse(smartAttribute.RawValue, out var temperature2))
-                        Temperature = temperature2;
-                    else if (smartAttribute.Id.Equals(0xBE))
+                    if ((SmartAttributeType)smartAttribute.Id == SmartAttributeType.AirflowTemperature && int.TryParse(smartAttribute.RawValue, out var airflowTemperature))
+                        Temperature = airflowTemperature;
+                    else if ((SmartAttributeType)smartAttribute.Id == SmartAttributeType.AirflowTemperature)
                         _log?.Warn($"Could not convert raw airflow temperature value ({smartAttribute.RawValue})");
                 }
             }
