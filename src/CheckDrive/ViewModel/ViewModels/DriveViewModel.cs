@@ -444,14 +444,14 @@ namespace CheckDrive.ViewModel.ViewModels
 
         private void UpdatePartitionViewModels(System.Collections.Generic.IEnumerable<LogicalDisk> logicalDisks)
         {
-            var sortedLogicalDisks = logicalDisks
+            var namedLogicalDisks = logicalDisks
                 .Where(x => !string.IsNullOrWhiteSpace(x.Name))
                 .ToList();
 
             // Partitions are reconciled by matching view model Letter against logical disk Name.
             // Removals come first, so the update pass below only sees letters that still exist and
             // FirstOrDefault finds a disk.
-            var toRemove = DrivePartitionViewModels.Where(x => !sortedLogicalDisks.Any(y => y.Name.Equals(x.Letter))).ToList();
+            var toRemove = DrivePartitionViewModels.Where(x => !namedLogicalDisks.Any(y => y.Name.Equals(x.Letter))).ToList();
             foreach (var item in toRemove)
             {
                 DrivePartitionViewModels.Remove(item);
@@ -459,12 +459,12 @@ namespace CheckDrive.ViewModel.ViewModels
 
             foreach (var vm in DrivePartitionViewModels)
             {
-                vm.Update(sortedLogicalDisks.FirstOrDefault(x => x.Name.Equals(vm.Letter)), true);
+                vm.Update(namedLogicalDisks.FirstOrDefault(x => x.Name.Equals(vm.Letter)), true);
             }
 
             // New partitions are appended at the end. Unlike the initial build, the list is not
             // re-sorted by letter.
-            var toAdd = sortedLogicalDisks.Where(x => !DrivePartitionViewModels.Any(y => y.Letter.Equals(x.Name)));
+            var toAdd = namedLogicalDisks.Where(x => !DrivePartitionViewModels.Any(y => y.Letter.Equals(x.Name)));
             foreach (var item in toAdd)
             {
                 _log?.Debug($"Creating new {nameof(DrivePartitionViewModel)} from Logical Disk '{item.Name}'");
