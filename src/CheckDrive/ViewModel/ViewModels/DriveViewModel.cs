@@ -600,16 +600,13 @@ namespace CheckDrive.ViewModel.ViewModels
             if (smartAttributeViewModels.Exists(
                     delegate (SmartAttributeViewModel attribute)
                     {
-                        SmartAttributeType type = attribute.Type;
                         // Each nested check returns true as soon as one listed attribute exceeds
                         // its limit. Attributes of other types fall through to false.
-                        if (type != SmartAttributeType.RemainingLife || attribute.Value >= 50)
+                        if (attribute.Type != SmartAttributeType.RemainingLife || attribute.Value >= 50)
                         {
-                            SmartAttributeType type2 = attribute.Type;
-                            if (type2 != SmartAttributeType.TotalLbasWritten || attribute.Value <= 250)
+                            if (attribute.Type != SmartAttributeType.TotalLbasWritten || attribute.Value <= 250)
                             {
-                                SmartAttributeType type3 = attribute.Type;
-                                if (type3 != SmartAttributeType.UncorrectableErrorCount || attribute.Value <= 200)
+                                if (attribute.Type != SmartAttributeType.UncorrectableErrorCount || attribute.Value <= 200)
                                 {
                                     return attribute.Type == SmartAttributeType.UncorrectableSectorCount && attribute.Value > 200;
                                 }
@@ -624,14 +621,11 @@ namespace CheckDrive.ViewModel.ViewModels
             {
                 state = smartAttributeViewModels.Exists(delegate (SmartAttributeViewModel attribute)
                       {
-                          SmartAttributeType type4 = attribute.Type;
-                          if (type4 != SmartAttributeType.RemainingLife || attribute.Value >= 100)
+                          if (attribute.Type != SmartAttributeType.RemainingLife || attribute.Value >= 100)
                           {
-                              SmartAttributeType type5 = attribute.Type;
-                              if (type5 != SmartAttributeType.TotalLbasWritten || attribute.Value <= 200)
+                              if (attribute.Type != SmartAttributeType.TotalLbasWritten || attribute.Value <= 200)
                               {
-                                  SmartAttributeType type6 = attribute.Type;
-                                  if (type6 != SmartAttributeType.UncorrectableErrorCount || attribute.Value <= 100)
+                                  if (attribute.Type != SmartAttributeType.UncorrectableErrorCount || attribute.Value <= 100)
                                   {
                                       return attribute.Type == SmartAttributeType.UncorrectableSectorCount && attribute.Value > 100;
                                   }
