@@ -240,19 +240,19 @@ namespace CheckDrive.ViewModel.ViewModels
         {
             if (value)
             {
-                bool ok = BackgroundGuardHelper.StartBackgroundGuardProcess(_log, _appInformation);
+                bool started = BackgroundGuardHelper.StartBackgroundGuardProcess(_log, _appInformation);
                 // When start-with-Windows is enabled, the process is started and the task is
                 // created, and both must succeed.
                 return _appSettings.BackgroundGuard.StartWithWindows
-                    ? _taskSchedulerService.CreateBackgroundGuardTask() && ok
-                    : ok;
+                    ? _taskSchedulerService.CreateBackgroundGuardTask() && started
+                    : started;
             }
 
             // A null result from stopping the process or removing the task is counted as success.
             // Like starting, stopping returns whether it succeeded, not the new state.
-            bool ok1 = BackgroundGuardHelper.StopBackgroundGuardProcess(_log) ?? true;
-            bool ok2 = _taskSchedulerService.RemoveTask(ScheduledTaskType.BackgroundGuard) ?? true;
-            return ok1 && ok2;
+            bool stopped = BackgroundGuardHelper.StopBackgroundGuardProcess(_log) ?? true;
+            bool taskRemoved = _taskSchedulerService.RemoveTask(ScheduledTaskType.BackgroundGuard) ?? true;
+            return stopped && taskRemoved;
         }
         
         /// <summary>
