@@ -186,31 +186,31 @@ namespace CheckDrive.ViewModel.ViewModels
         
         private void UpdateSummaryText()
         {
-            var drives = _controllerDriveViewModel.DriveViewModels.Count;
-            var bad   = _controllerDriveViewModel.DriveViewModels.Count(d => d.BadgeState == BadgeState.Defective);
+            var driveCount = _controllerDriveViewModel.DriveViewModels.Count;
+            var defectiveCount = _controllerDriveViewModel.DriveViewModels.Count(d => d.BadgeState == BadgeState.Defective);
 
             // Only counts above one pick the Plural key, so zero drives use the Singular text.
-            var driveKey = $"CheckDrive.Dashboard.Summary.DevicesFound.{(drives > 1 ? "Plural" : "Singular")}";
+            var driveKey = $"CheckDrive.Dashboard.Summary.DevicesFound.{(driveCount > 1 ? "Plural" : "Singular")}";
             var baseText = _language.GetTranslation(driveKey);
 
             string errorText;
             // With no defects, the no-errors wording agrees with the drive count rather than the
             // defect count.
-            if (bad == 0)
+            if (defectiveCount == 0)
             {
-                var key = $"CheckDrive.Dashboard.Summary.NoErrors.{(drives > 1 ? "Plural" : "Singular")}";
+                var key = $"CheckDrive.Dashboard.Summary.NoErrors.{(driveCount > 1 ? "Plural" : "Singular")}";
                 errorText = _language.GetTranslation(key);
             }
             else
             {
-                var key = $"CheckDrive.Dashboard.Summary.Errors.{(bad > 1 ? "Plural" : "Singular")}";
+                var key = $"CheckDrive.Dashboard.Summary.Errors.{(defectiveCount > 1 ? "Plural" : "Singular")}";
                 errorText = _language.GetTranslation(key);
             }
 
             // The translations are used as composite format strings: {0} takes the drive count and
             // {1} the defective count. With 3 drives and 1 defective, the DevicesFound.Plural and
             // Errors.Singular texts are joined with a space before formatting.
-            SummaryText = string.Format($"{baseText} {errorText}", drives, bad);
+            SummaryText = string.Format($"{baseText} {errorText}", driveCount, defectiveCount);
         }
         
         private bool CanCheckAllDrives(object obj)
