@@ -249,13 +249,13 @@ namespace CheckDrive.ViewModel.ViewModels
             };
 
 
-            var firstLetter = firstDriveLetter;
+            var letter = firstDriveLetter;
             for (int i = 0; i < partitionCount; i++)
             {
                 drive.LogicalDisks.Add(new LogicalDisk()
                 {
-                    Name = $"{firstLetter}:",
-                    DeviceID = $"{firstLetter}:",
+                    Name = $"{letter}:",
+                    DeviceID = $"{letter}:",
                     Label = $"{name} {i}",
                     Size = (sizeMB * 1024 * 1024) / partitionCount,
                     FreeSpace = (freeSpaceMB * 1024 * 1024) / partitionCount,
@@ -264,7 +264,7 @@ namespace CheckDrive.ViewModel.ViewModels
                 });
                 // Letters are simply incremented here and never wrapped. Starting at 'C' with 3
                 // partitions gives C:, D: and E:.
-                firstLetter++;
+                letter++;
             }
 
             var driveViewModel = driveFactory(drive);
