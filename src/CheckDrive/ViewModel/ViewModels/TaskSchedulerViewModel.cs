@@ -199,7 +199,7 @@ namespace CheckDrive.ViewModel.ViewModels
             // The key includes the number, e.g. interval 2 gives "Every2Weeks", so each allowed
             // interval needs its own translation.
             var weekIntervalText = _language.GetTranslation($"CheckDrive.TaskScheduler.Summary.Every{WeekInterval}Weeks");
-            var _and = _language.GetTranslation("CheckDrive.TaskScheduler.Summary.DaysOfWeek.And");
+            var andText = _language.GetTranslation("CheckDrive.TaskScheduler.Summary.DaysOfWeek.And");
             var sortedDaysOfWeek = DaysOfWeek;
             // For cultures whose week starts on Monday, Sunday goes last. This only works if
             // Sunday is the first element of DaysOfWeek.
@@ -212,7 +212,7 @@ namespace CheckDrive.ViewModel.ViewModels
             // Joins day names and swaps the last ", " for the translated "and", e.g. "Monday,
             // Tuesday and Friday".
             var daysOfWeekText = string.Join(", ", sortedDaysOfWeek.Select((day) => _language.SelectedLanguage.CultureInfo.DateTimeFormat.GetDayName(day)))
-                                       .ReplaceLast(", ", $" {_and} ", StringComparison.Ordinal);
+                                       .ReplaceLast(", ", $" {andText} ", StringComparison.Ordinal);
             var timeOfDayText = new DateTime(DateTime.Today.Ticks).Add(TimeOfDay).ToString("t", _language.SelectedLanguage.CultureInfo);
 
             ScheduleSummary = _language.GetTranslation("CheckDrive.TaskScheduler.Summary.Template")
