@@ -242,15 +242,15 @@ namespace CheckDrive.ViewModel.ViewModels
                     {
                         // Existing view models are matched to drives by PNP device id. A view
                         // model without a matching drive keeps its old values.
-                        var firstDrive = msg.Drives.FirstOrDefault(x => x.PNPDeviceID.Equals(vm.PnpDeviceId));
+                        var matchingDrive = msg.Drives.FirstOrDefault(x => x.PNPDeviceID.Equals(vm.PnpDeviceId));
 
-                        if (firstDrive is null)
+                        if (matchingDrive is null)
                             continue;
 
-                        vm.UpdateDrive(firstDrive);
+                        vm.UpdateDrive(matchingDrive);
 
                         //Update SmartAttributes
-                        UpdatesSmartAttributes(firstDrive, vm);
+                        UpdatesSmartAttributes(matchingDrive, vm);
                     }
 
                     // Drives whose PNP device id has no view model yet are added after the
