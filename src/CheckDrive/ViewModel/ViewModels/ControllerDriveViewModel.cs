@@ -250,7 +250,7 @@ namespace CheckDrive.ViewModel.ViewModels
                         vm.UpdateDrive(matchingDrive);
 
                         //Update SmartAttributes
-                        UpdatesSmartAttributes(matchingDrive, vm);
+                        UpdateSmartAttributes(matchingDrive, vm);
                     }
 
                     // Drives whose PNP device id has no view model yet are added after the
@@ -280,7 +280,7 @@ namespace CheckDrive.ViewModel.ViewModels
             });
         }
 
-        private void UpdatesSmartAttributes(Drive drive, DriveViewModel currentDriveViewModel)
+        private void UpdateSmartAttributes(Drive drive, DriveViewModel currentDriveViewModel)
         {
             if(drive.SmartAttributes != null && (currentDriveViewModel.SmartAttributeViewModels is not null))
             {
