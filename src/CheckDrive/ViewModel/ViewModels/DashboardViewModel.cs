@@ -227,9 +227,9 @@ namespace CheckDrive.ViewModel.ViewModels
             _log?.Info("Start scanning all drives");
             // Partitions are queued in drive-letter order and then partition-letter order, which
             // gives a predictable scan sequence.
-            foreach (var item in _controllerDriveViewModel.DriveViewModels.OrderBy(x => x.DriveLetters))
+            foreach (var driveViewModel in _controllerDriveViewModel.DriveViewModels.OrderBy(x => x.DriveLetters))
             {
-                foreach (var partition in item.DrivePartitionViewModels.OrderBy(x =>x.Letter))
+                foreach (var partition in driveViewModel.DrivePartitionViewModels.OrderBy(x =>x.Letter))
                 {
                     partition.StartBatchScan();
                 }
