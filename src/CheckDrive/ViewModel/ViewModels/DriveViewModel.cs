@@ -427,12 +427,12 @@ namespace CheckDrive.ViewModel.ViewModels
         private void InitPartitionViewModels(System.Collections.Generic.IEnumerable<LogicalDisk> logicalDisks)
         {
             // Disks without a name are skipped and the rest are shown in letter order.
-            var list = logicalDisks
+            var partitionViewModels = logicalDisks
                 .Where(x => !string.IsNullOrWhiteSpace(x.Name))
                 .Select(x => _drivePartitionFactory.Invoke(x))
                 .OrderBy(x => x.Letter)
                 .ToList();
-            DrivePartitionViewModels = new ObservableCollection<DrivePartitionViewModel>(list);
+            DrivePartitionViewModels = new ObservableCollection<DrivePartitionViewModel>(partitionViewModels);
             this.InvokePropertyChanged(nameof(DrivePartitionViewModels));
 
             // Letters and file systems are joined in list order, for example "C:, D:" and "NTFS,
