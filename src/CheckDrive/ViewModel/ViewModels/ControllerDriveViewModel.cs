@@ -242,15 +242,15 @@ namespace CheckDrive.ViewModel.ViewModels
                     {
                         // Existing view models are matched to drives by PNP device id. A view
                         // model without a matching drive keeps its old values.
-                        var firstDrive = msg.Drives.FirstOrDefault(x => x.PNPDeviceID.Equals(vm.PnpDeviceId));
+                        var matchingDrive = msg.Drives.FirstOrDefault(x => x.PNPDeviceID.Equals(vm.PnpDeviceId));
 
-                        if (firstDrive is null)
+                        if (matchingDrive is null)
                             continue;
 
-                        vm.UpdateDrive(firstDrive);
+                        vm.UpdateDrive(matchingDrive);
 
                         //Update SmartAttributes
-                        UpdatesSmartAttributes(firstDrive, vm);
+                        UpdateSmartAttributes(matchingDrive, vm);
                     }
 
                     // Drives whose PNP device id has no view model yet are added after the
@@ -280,7 +280,7 @@ namespace CheckDrive.ViewModel.ViewModels
             });
         }
 
-        private void UpdatesSmartAttributes(Drive drive, DriveViewModel currentDriveViewModel)
+        private void UpdateSmartAttributes(Drive drive, DriveViewModel currentDriveViewModel)
         {
             if(drive.SmartAttributes != null && (currentDriveViewModel.SmartAttributeViewModels is not null))
             {
@@ -309,11 +309,11 @@ namespace CheckDrive.ViewModel.ViewModels
 
                     // A raw value that does not parse as an int leaves Temperature unchanged and
                     // only logs a warning.
-                    if (attribute.Id.Equals(0xC2)) //Temperature
+                    if ((SmartAttributeType)attribute.Id == SmartAttributeType.Temperature)
                     {
-                        if (int.TryParse(attribute.RawValue, out var temptemp))
+                        if (int.TryParse(attribute.RawValue, out var temperature))
                         {
-                            currentDriveViewModel.Temperature = temptemp;
+                            currentDriveViewModel.Temperature = temperature;
                         }
                         else
                         {
@@ -327,11 +327,11 @@ namespace CheckDrive.ViewModel.ViewModels
                     // a later 0xBE can still fill it.
                     if (currentDriveViewModel.Temperature.Equals(Int32.MinValue))
                     {
-                        if (attribute.Id.Equals(0xBE)) //Airflow Temperature
+                        if ((SmartAttributeType)attribute.Id == SmartAttributeType.AirflowTemperature)
                         {
-                            if (int.TryParse(attribute.RawValue, out var tempTemp))
+                            if (int.TryParse(attribute.RawValue, out var airflowTemperature))
                             {
-                                currentDriveViewModel.Temperature = tempTemp;
+                                currentDriveViewModel.Temperature = airflowTemperature;
                             }
                             else
                             {
@@ -359,13 +359,13 @@ namespace CheckDrive.ViewModel.ViewModels
         /// record the scan time. Code 3 shows an error notification and returns false. Code -1
         /// shows nothing and records nothing.
         /// </summary>
-        private bool OnScheduleScanFinished(ScanConfiguration sc, (int result, string resultMessage) result)
+        private bool OnScheduleScanFinished(ScanConfiguration sc, (int exitCode, string scanLogPath) result)
         {
-            var iResult = result.result;
+            var exitCode = result.exitCode;
 
-            _log?.Info($"Scheduled scan finished for {sc.DrivePartitionViewModel.LetterString} ({iResult}) ({result.resultMessage})");
+            _log?.Info($"Scheduled scan finished for {sc.DrivePartitionViewModel.LetterString} ({exitCode}) ({result.scanLogPath})");
 
-            switch (iResult)
+            switch (exitCode)
             {
                 //no problems
                 case 0:

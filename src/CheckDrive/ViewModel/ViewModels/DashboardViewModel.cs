@@ -186,31 +186,31 @@ namespace CheckDrive.ViewModel.ViewModels
         
         private void UpdateSummaryText()
         {
-            var drives = _controllerDriveViewModel.DriveViewModels.Count;
-            var bad   = _controllerDriveViewModel.DriveViewModels.Count(d => d.BadgeState == BadgeState.Defective);
+            var driveCount = _controllerDriveViewModel.DriveViewModels.Count;
+            var defectiveCount = _controllerDriveViewModel.DriveViewModels.Count(d => d.BadgeState == BadgeState.Defective);
 
             // Only counts above one pick the Plural key, so zero drives use the Singular text.
-            var driveKey = $"CheckDrive.Dashboard.Summary.DevicesFound.{(drives > 1 ? "Plural" : "Singular")}";
+            var driveKey = $"CheckDrive.Dashboard.Summary.DevicesFound.{(driveCount > 1 ? "Plural" : "Singular")}";
             var baseText = _language.GetTranslation(driveKey);
 
             string errorText;
             // With no defects, the no-errors wording agrees with the drive count rather than the
             // defect count.
-            if (bad == 0)
+            if (defectiveCount == 0)
             {
-                var key = $"CheckDrive.Dashboard.Summary.NoErrors.{(drives > 1 ? "Plural" : "Singular")}";
+                var key = $"CheckDrive.Dashboard.Summary.NoErrors.{(driveCount > 1 ? "Plural" : "Singular")}";
                 errorText = _language.GetTranslation(key);
             }
             else
             {
-                var key = $"CheckDrive.Dashboard.Summary.Errors.{(bad > 1 ? "Plural" : "Singular")}";
+                var key = $"CheckDrive.Dashboard.Summary.Errors.{(defectiveCount > 1 ? "Plural" : "Singular")}";
                 errorText = _language.GetTranslation(key);
             }
 
             // The translations are used as composite format strings: {0} takes the drive count and
             // {1} the defective count. With 3 drives and 1 defective, the DevicesFound.Plural and
             // Errors.Singular texts are joined with a space before formatting.
-            SummaryText = string.Format($"{baseText} {errorText}", drives, bad);
+            SummaryText = string.Format($"{baseText} {errorText}", driveCount, defectiveCount);
         }
         
         private bool CanCheckAllDrives(object obj)
@@ -227,9 +227,9 @@ namespace CheckDrive.ViewModel.ViewModels
             _log?.Info("Start scanning all drives");
             // Partitions are queued in drive-letter order and then partition-letter order, which
             // gives a predictable scan sequence.
-            foreach (var item in _controllerDriveViewModel.DriveViewModels.OrderBy(x => x.DriveLetters))
+            foreach (var driveViewModel in _controllerDriveViewModel.DriveViewModels.OrderBy(x => x.DriveLetters))
             {
-                foreach (var partition in item.DrivePartitionViewModels.OrderBy(x =>x.Letter))
+                foreach (var partition in driveViewModel.DrivePartitionViewModels.OrderBy(x =>x.Letter))
                 {
                     partition.StartBatchScan();
                 }
@@ -240,19 +240,19 @@ namespace CheckDrive.ViewModel.ViewModels
         {
             if (value)
             {
-                bool ok = BackgroundGuardHelper.StartBackgroundGuardProcess(_log, _appInformation);
+                bool started = BackgroundGuardHelper.StartBackgroundGuardProcess(_log, _appInformation);
                 // When start-with-Windows is enabled, the process is started and the task is
                 // created, and both must succeed.
                 return _appSettings.BackgroundGuard.StartWithWindows
-                    ? _taskSchedulerService.CreateBackgroundGuardTask() && ok
-                    : ok;
+                    ? _taskSchedulerService.CreateBackgroundGuardTask() && started
+                    : started;
             }
 
             // A null result from stopping the process or removing the task is counted as success.
             // Like starting, stopping returns whether it succeeded, not the new state.
-            bool ok1 = BackgroundGuardHelper.StopBackgroundGuardProcess(_log) ?? true;
-            bool ok2 = _taskSchedulerService.RemoveTask(ScheduledTaskType.BackgroundGuard) ?? true;
-            return ok1 && ok2;
+            bool stopped = BackgroundGuardHelper.StopBackgroundGuardProcess(_log) ?? true;
+            bool taskRemoved = _taskSchedulerService.RemoveTask(ScheduledTaskType.BackgroundGuard) ?? true;
+            return stopped && taskRemoved;
         }
         
         /// <summary>

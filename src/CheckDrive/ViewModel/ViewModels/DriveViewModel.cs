@@ -408,17 +408,17 @@ namespace CheckDrive.ViewModel.ViewModels
             {
                 SmartAttributeViewModels.Add(_smartAttributeFactory.Invoke(smartAttribute));
 
-                if (smartAttribute.Id.Equals(0xC2) && int.TryParse(smartAttribute.RawValue, out var temperature))
+                if ((SmartAttributeType)smartAttribute.Id == SmartAttributeType.Temperature && int.TryParse(smartAttribute.RawValue, out var temperature))
                     Temperature = temperature;
-                else if (smartAttribute.Id.Equals(0xC2))
+                else if ((SmartAttributeType)smartAttribute.Id == SmartAttributeType.Temperature)
                     _log?.Warn($"Could not convert raw temperature value ({smartAttribute.RawValue})");
                 // Attribute 0xBE is only a fallback while no temperature has been set. If 0xBE
                 // comes before 0xC2 in the list, a later valid 0xC2 still overwrites it.
                 if (Temperature == int.MinValue)
                 {
-                    if (smartAttribute.Id.Equals(0xBE) && int.TryParse(smartAttribute.RawValue, out var temperature2))
-                        Temperature = temperature2;
-                    else if (smartAttribute.Id.Equals(0xBE))
+                    if ((SmartAttributeType)smartAttribute.Id == SmartAttributeType.AirflowTemperature && int.TryParse(smartAttribute.RawValue, out var airflowTemperature))
+                        Temperature = airflowTemperature;
+                    else if ((SmartAttributeType)smartAttribute.Id == SmartAttributeType.AirflowTemperature)
                         _log?.Warn($"Could not convert raw airflow temperature value ({smartAttribute.RawValue})");
                 }
             }
@@ -427,12 +427,12 @@ namespace CheckDrive.ViewModel.ViewModels
         private void InitPartitionViewModels(System.Collections.Generic.IEnumerable<LogicalDisk> logicalDisks)
         {
             // Disks without a name are skipped and the rest are shown in letter order.
-            var list = logicalDisks
+            var partitionViewModels = logicalDisks
                 .Where(x => !string.IsNullOrWhiteSpace(x.Name))
                 .Select(x => _drivePartitionFactory.Invoke(x))
                 .OrderBy(x => x.Letter)
                 .ToList();
-            DrivePartitionViewModels = new ObservableCollection<DrivePartitionViewModel>(list);
+            DrivePartitionViewModels = new ObservableCollection<DrivePartitionViewModel>(partitionViewModels);
             this.InvokePropertyChanged(nameof(DrivePartitionViewModels));
 
             // Letters and file systems are joined in list order, for example "C:, D:" and "NTFS,
@@ -444,14 +444,14 @@ namespace CheckDrive.ViewModel.ViewModels
 
         private void UpdatePartitionViewModels(System.Collections.Generic.IEnumerable<LogicalDisk> logicalDisks)
         {
-            var sortedLogicalDisks = logicalDisks
+            var namedLogicalDisks = logicalDisks
                 .Where(x => !string.IsNullOrWhiteSpace(x.Name))
                 .ToList();
 
             // Partitions are reconciled by matching view model Letter against logical disk Name.
             // Removals come first, so the update pass below only sees letters that still exist and
             // FirstOrDefault finds a disk.
-            var toRemove = DrivePartitionViewModels.Where(x => !sortedLogicalDisks.Any(y => y.Name.Equals(x.Letter))).ToList();
+            var toRemove = DrivePartitionViewModels.Where(x => !namedLogicalDisks.Any(y => y.Name.Equals(x.Letter))).ToList();
             foreach (var item in toRemove)
             {
                 DrivePartitionViewModels.Remove(item);
@@ -459,12 +459,12 @@ namespace CheckDrive.ViewModel.ViewModels
 
             foreach (var vm in DrivePartitionViewModels)
             {
-                vm.Update(sortedLogicalDisks.FirstOrDefault(x => x.Name.Equals(vm.Letter)), true);
+                vm.Update(namedLogicalDisks.FirstOrDefault(x => x.Name.Equals(vm.Letter)), true);
             }
 
             // New partitions are appended at the end. Unlike the initial build, the list is not
             // re-sorted by letter.
-            var toAdd = sortedLogicalDisks.Where(x => !DrivePartitionViewModels.Any(y => y.Letter.Equals(x.Name)));
+            var toAdd = namedLogicalDisks.Where(x => !DrivePartitionViewModels.Any(y => y.Letter.Equals(x.Name)));
             foreach (var item in toAdd)
             {
                 _log?.Debug($"Creating new {nameof(DrivePartitionViewModel)} from Logical Disk '{item.Name}'");
@@ -600,16 +600,13 @@ namespace CheckDrive.ViewModel.ViewModels
             if (smartAttributeViewModels.Exists(
                     delegate (SmartAttributeViewModel attribute)
                     {
-                        SmartAttributeType type = attribute.Type;
                         // Each nested check returns true as soon as one listed attribute exceeds
                         // its limit. Attributes of other types fall through to false.
-                        if (type != SmartAttributeType.RemainingLife || attribute.Value >= 50)
+                        if (attribute.Type != SmartAttributeType.RemainingLife || attribute.Value >= 50)
                         {
-                            SmartAttributeType type2 = attribute.Type;
-                            if (type2 != SmartAttributeType.TotalLbasWritten || attribute.Value <= 250)
+                            if (attribute.Type != SmartAttributeType.TotalLbasWritten || attribute.Value <= 250)
                             {
-                                SmartAttributeType type3 = attribute.Type;
-                                if (type3 != SmartAttributeType.UncorrectableErrorCount || attribute.Value <= 200)
+                                if (attribute.Type != SmartAttributeType.UncorrectableErrorCount || attribute.Value <= 200)
                                 {
                                     return attribute.Type == SmartAttributeType.UncorrectableSectorCount && attribute.Value > 200;
                                 }
@@ -624,14 +621,11 @@ namespace CheckDrive.ViewModel.ViewModels
             {
                 state = smartAttributeViewModels.Exists(delegate (SmartAttributeViewModel attribute)
                       {
-                          SmartAttributeType type4 = attribute.Type;
-                          if (type4 != SmartAttributeType.RemainingLife || attribute.Value >= 100)
+                          if (attribute.Type != SmartAttributeType.RemainingLife || attribute.Value >= 100)
                           {
-                              SmartAttributeType type5 = attribute.Type;
-                              if (type5 != SmartAttributeType.TotalLbasWritten || attribute.Value <= 200)
+                              if (attribute.Type != SmartAttributeType.TotalLbasWritten || attribute.Value <= 200)
                               {
-                                  SmartAttributeType type6 = attribute.Type;
-                                  if (type6 != SmartAttributeType.UncorrectableErrorCount || attribute.Value <= 100)
+                                  if (attribute.Type != SmartAttributeType.UncorrectableErrorCount || attribute.Value <= 100)
                                   {
                                       return attribute.Type == SmartAttributeType.UncorrectableSectorCount && attribute.Value > 100;
                                   }
