@@ -55,13 +55,13 @@ namespace CheckDrive.View.Controls
                 Math.Max(0.0, (RenderSize.Height - StrokeThickness) / 2));
             // Spans over 180 degrees need the large-arc flag, otherwise the short way round would
             // be drawn.
-            var isTargetAngleInTheArc = Math.Abs(EndAngle - StartAngle) > 180;
+            var isLargeArc = Math.Abs(EndAngle - StartAngle) > 180;
 
             var streamGeometry = new StreamGeometry();
             using (StreamGeometryContext context = streamGeometry.Open())
             {
                 context.BeginFigure(endPoint, false, false);
-                context.ArcTo(startPoint, arcSize, 0, isTargetAngleInTheArc, SweepDirection.Clockwise, true, false);
+                context.ArcTo(startPoint, arcSize, 0, isLargeArc, SweepDirection.Clockwise, true, false);
             }
 
             var transformGroup = new TransformGroup();
