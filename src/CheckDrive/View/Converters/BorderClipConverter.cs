@@ -60,29 +60,25 @@ public class BorderClipConverter : IMultiValueConverter
                     return Geometry.Empty;
                 }
 
-                CornerRadius innerCornerRadius = cornerRadius;
                 // Only the TopLeft radius is used, for both X and Y, so all corners are clipped
                 // alike even if the Border's corners differ.
-                var          result            = new RectangleGeometry(new Rect(0, 0, width, height), innerCornerRadius.TopLeft, innerCornerRadius.TopLeft);
+                var result = new RectangleGeometry(new Rect(0, 0, width, height), cornerRadius.TopLeft, cornerRadius.TopLeft);
 
                 // Freezing makes the geometry read-only, so WPF does not need to track changes to
                 // it.
                 result.Freeze();
                 return result;
             }
-            case 4 when values[0] is double width1 && values[1] is double height1 && values[2] is CornerRadius cornerRadius1 && values[3] is Thickness thickness:
+            case 4 when values[0] is double width && values[1] is double height && values[2] is CornerRadius cornerRadius && values[3] is Thickness borderThickness:
             {
-                if (width1 < double.Epsilon || height1 < double.Epsilon)
+                if (width < double.Epsilon || height < double.Epsilon)
                 {
                     return Geometry.Empty;
                 }
 
-                CornerRadius innerCornerRadius = cornerRadius1;
-                Thickness    borderThickness = thickness;
-
                 // Reduces the radius to look equal.
-                innerCornerRadius = new CornerRadius(innerCornerRadius.TopLeft - borderThickness.Top);
-                var result = new RectangleGeometry(new Rect(0, 0, width1, height1), innerCornerRadius.TopLeft, innerCornerRadius.TopLeft);
+                var innerCornerRadius = new CornerRadius(cornerRadius.TopLeft - borderThickness.Top);
+                var result = new RectangleGeometry(new Rect(0, 0, width, height), innerCornerRadius.TopLeft, innerCornerRadius.TopLeft);
 
                 result.Freeze();
                 return result;
