@@ -21,16 +21,15 @@ public class HealthResultVisibilityConverter : IValueConverter
         }
 
         // Throws if the bound value is not a SmartDataHealthResult.
-        var hrValue = (SmartDataHealthResult)value;
+        var healthResult = (SmartDataHealthResult)value;
         switch (parameter)
         {
-            case SmartDataHealthResult result:
-                SmartDataHealthResult prmVal = result;
-                return prmVal == hrValue ? Visibility.Visible : Visibility.Collapsed;
+            case SmartDataHealthResult shownResult:
+                return shownResult == healthResult ? Visibility.Visible : Visibility.Collapsed;
             // An array parameter is a list of results to show on; the cast requires it to be a
             // SmartDataHealthResult array.
             case Array values:
-                return ((SmartDataHealthResult[])values).Any(x => x == hrValue) ? Visibility.Visible : Visibility.Collapsed;
+                return ((SmartDataHealthResult[])values).Any(x => x == healthResult) ? Visibility.Visible : Visibility.Collapsed;
             // Without a usable parameter the element stays collapsed.
             default:
                 return Visibility.Collapsed;
