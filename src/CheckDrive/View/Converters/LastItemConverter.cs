@@ -24,14 +24,14 @@ public class LastItemConverter : IMultiValueConverter
 
         try
         {
-            var lastIndex = (int)values[1];
+            var itemCount = (int)values[1];
 
             // A count of zero or less never marks an item as last.
-            if (values != null && values.Length == 2 && lastIndex > 0)
+            if (values != null && values.Length == 2 && itemCount > 0)
             {
                 var currentIndex = (int)values[0];
 
-                return (lastIndex - 1) == currentIndex;
+                return (itemCount - 1) == currentIndex;
             }
         }
         catch
