@@ -111,9 +111,9 @@ namespace CheckDrive.View.Controls
         {
             if (!(d is DayOfWeekPickerControl c)) return;
 
-            foreach (var weekDay in c.DayOfWeekViewModels)
+            foreach (var dayViewModel in c.DayOfWeekViewModels)
             {
-                weekDay.UpdateFirstDayOfTheWeek(c.FirstDayOfWeek);
+                dayViewModel.UpdateFirstDayOfTheWeek(c.FirstDayOfWeek);
             }
 
             c.DayOfWeekViewModelsSource.View.Refresh();
@@ -127,12 +127,12 @@ namespace CheckDrive.View.Controls
             // days.
             if (!(e.NewValue is IEnumerable<DayOfWeek> selectedDays)) return;
 
-            foreach (var dow in c.DayOfWeekViewModels)
+            foreach (var dayViewModel in c.DayOfWeekViewModels)
             {
                 // Setting IsSelected raises PropertyChanged, which rewrites SelectedDays with a
                 // new list and re-enters this callback; the values then already match, so the loop
                 // settles.
-                dow.IsSelected = selectedDays.Contains(dow.DayOfWeek);
+                dayViewModel.IsSelected = selectedDays.Contains(dayViewModel.DayOfWeek);
             }
         }
 
@@ -149,9 +149,9 @@ namespace CheckDrive.View.Controls
         {
             _abbreviatedDayNames =
                 AbstractApplication.Language.SelectedLanguage.CultureInfo.DateTimeFormat.AbbreviatedDayNames;
-            foreach (var dv in DayOfWeekViewModels)
+            foreach (var dayViewModel in DayOfWeekViewModels)
             {
-                dv.RefreshLanguage();
+                dayViewModel.RefreshLanguage();
             }
         }
         
@@ -282,12 +282,12 @@ namespace CheckDrive.View.Controls
         /// Updates the <see cref="Order"/> of the week day according to the given
         /// <see cref="DayOfWeekPickerControl.FirstDayOfWeek"/>.
         /// </summary>
-        /// <param name="dayOfWeek">The new <see cref="DayOfWeekPickerControl.FirstDayOfWeek"/>.</param>
-        public void UpdateFirstDayOfTheWeek(DayOfWeek dayOfWeek)
+        /// <param name="firstDayOfWeek">The new <see cref="DayOfWeekPickerControl.FirstDayOfWeek"/>.</param>
+        public void UpdateFirstDayOfTheWeek(DayOfWeek firstDayOfWeek)
         {
             // Wraps the enum difference into the range 0..6. For example, with Monday (1) as the
             // first day, Sunday (0) gives 0 - 1 = -1, which becomes 6.
-            var order = DayOfWeek - dayOfWeek;
+            var order = DayOfWeek - firstDayOfWeek;
             Order = order < 0
                 ? order + 7
                 : order;
