@@ -18,7 +18,7 @@ public class WidthForDriveWidgetConverter : IMultiValueConverter
     /// <summary>
     /// Extra width for each partition past the second, as used by the minimum width.
     /// </summary>
-    private const double _diskMinWidth = 155;
+    private const double _extraPartitionMinWidth = 155;
     private const double _partitionMinWidth = 100;
 
     public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
@@ -77,7 +77,7 @@ public class WidthForDriveWidgetConverter : IMultiValueConverter
                 return 300;
             default:
                 // Example: 4 partitions give 300 + 2 × 155 = 610.
-                return 300 + ((count-2) * _diskMinWidth);
+                return 300 + ((count-2) * _extraPartitionMinWidth);
         }
     }
 
