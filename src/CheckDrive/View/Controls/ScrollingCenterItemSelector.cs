@@ -93,7 +93,7 @@ namespace CheckDrive.View.Controls
             // One wheel notch is 120 units. Turning the wheel down gives a negative Delta and
             // moves to later items, so Delta -240 gives offset 2. Deltas smaller than 120 in
             // magnitude truncate to 0.
-            int offset = -e.Delta / 120;
+            int offset = -e.Delta / Mouse.MouseWheelDeltaForOneLine;
             SelectedIndex = MathHelper.Clamp(SelectedIndex + offset, 0, Items.Count - 1);
             // The buttons' CanExecute depends on SelectedIndex. Changing it from code does not
             // trigger a requery by itself, so the requery is forced here.
