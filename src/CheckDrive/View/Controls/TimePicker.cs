@@ -428,8 +428,8 @@ namespace CheckDrive.View.Controls
         {
             // Rounds to the nearest multiple, with halves rounding up. With interval 5, 7 becomes
             // 7 + 2 = 9, then 9 - 4 = 5, while 8 becomes 10.
-            var i = value + interval / 2;
-            return i - (i % interval);
+            var shifted = value + interval / 2;
+            return shifted - (shifted % interval);
         }
 
         private static IEnumerable<int> SteppedRange(int min, int max, int step)
