@@ -69,11 +69,11 @@ namespace CheckDrive_WPF.Controls
             MessageBoxResult res = MessageBox.Show("Use the changed default.lang and de.lang to put changes into Language.cs?", "Refit Language.cs file?", MessageBoxButton.YesNo);
             if (res == MessageBoxResult.Yes)
             {
-                string improver_exe = Directory.GetParent(G.GetAppDirectory()).Parent.FullName + "\\lang\\LanguageFileWriter.exe";
+                string languageFileWriterExe = Directory.GetParent(G.GetAppDirectory()).Parent.FullName + "\\lang\\LanguageFileWriter.exe";
 
                 // Process.Start does not wait, so the "Done" box appears as soon as the writer is
                 // launched, not when it finishes.
-                Process.Start(improver_exe);
+                Process.Start(languageFileWriterExe);
 
                 MessageBox.Show("Done. \n\nReload Language.cs if Visual Studio asks you. When you have rebuilt the project the header should be different..", "Done refitting Language.cs", MessageBoxButton.OK);
             }
@@ -130,15 +130,15 @@ namespace CheckDrive_WPF.Controls
         /// </summary>
         private void OnSocialPopupClick(object sender, RoutedEventArgs e)
         {
-            int num = C.IncrementDownloadCounter();
-            int count = num % 5;
-            int num2 = 4 - count;
-            if (num2 == 0)
+            int counter = C.IncrementDownloadCounter();
+            int count = counter % 5;
+            int toGo = 4 - count;
+            if (toGo == 0)
             {
-                num2 = 5;
+                toGo = 5;
             }
 
-            this.buttonSocial.Content = num2.ToString() + " to go";
+            this.buttonSocial.Content = toGo.ToString() + " to go";
         }
 
         private void button4_Click(object sender, RoutedEventArgs e)
