@@ -32,7 +32,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
         /// </summary>
         private void ExtractErrors(IEnumerable<string> output, int returnValue)
         {
-            List<string> tmp = new List<string>();
+            List<string> foundMessages = new List<string>();
             bool anyAdd = false;
             bool errorFound = false;
             foreach (string line in output)
@@ -52,7 +52,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                         anyAdd = true;
                     }
 
-                    tmp.Add(message);
+                    foundMessages.Add(message);
                     SetSearchWord(message);
                 }
             }
@@ -128,13 +128,13 @@ namespace CheckDrive_WPF.Controls.Dialogs
             message = message.Substring(message.IndexOf(':') + 1, message.Length - message.IndexOf(':') - 1);
             // Reset on each call, so only the last message's words remain.
             words = "";
-            string[] messages = message.Split(new char[] { ' ' }, 10);
+            string[] parts = message.Split(new char[] { ' ' }, 10);
             bool first = true;
-            foreach (string m in messages)
+            foreach (string part in parts)
             {
-                if (m != null)
+                if (part != null)
                 {
-                    string trim = m.Trim();
+                    string trim = part.Trim();
                     if (trim.Length >= 1)
                     {
                         if (!first)
