@@ -6,11 +6,11 @@ namespace CheckDrive_WPF.Helper {
     public class CustomDayOfWeek : INotifyPropertyChanged {
         public CustomDayOfWeek(DayOfWeek day) {
             Day = day;
-            GetTranslatedName();
+            UpdateTranslatedName();
             AbSettings.G.CurrentLanguageChanged += G_CurrentLanguageChanged;
         }
 
-        private void GetTranslatedName() {
+        private void UpdateTranslatedName() {
             // Uses the language from settings, not the thread culture; an unknown culture string
             // makes CultureInfo throw.
             var cultureInfo = new CultureInfo(AbSettings.G.Language.LanguageCultureString);
@@ -19,7 +19,7 @@ namespace CheckDrive_WPF.Helper {
         }
 
         private void G_CurrentLanguageChanged(object sender, EventArgs e) {
-            GetTranslatedName();
+            UpdateTranslatedName();
             // The TranslatedName setter raises no notification, so it is raised here for bindings
             // to refresh.
             InvokePropertyChanged("TranslatedName");
