@@ -40,8 +40,7 @@ namespace CheckDrive_WPF.Helper {
                 string urlWithParameters = BuildUrl(url, parameters);
                 // The .Result calls block the calling thread until completion or timeout, and
                 // failures arrive wrapped in AggregateException.
-                string result = client.GetAsync(urlWithParameters).Result.Content.ReadAsStringAsync().Result;
-                return result;
+                return client.GetAsync(urlWithParameters).Result.Content.ReadAsStringAsync().Result;
             }
         }
 

@@ -16,8 +16,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
 
             // The view model is built from the given disk and becomes the binding source for the
             // table.
-            var dialogContext = new ViewModel.SmartDataDetailDialogViewModel(disk);
-            DataContext = dialogContext;
+            DataContext = new ViewModel.SmartDataDetailDialogViewModel(disk);
         }
 
         private void CloseButton_Click(object sender, RoutedEventArgs e)
