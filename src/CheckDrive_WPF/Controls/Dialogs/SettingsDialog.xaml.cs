@@ -30,7 +30,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                 // works but hears no settings messages.
                 try
                 {
-                    m_messageReceiver = new MessageReceiver("CheckDriveBackgrondGuard");
+                    m_messageReceiver = new MessageReceiver(BackgroundGuard.Channel);
                     m_messageReceiver.StartListening(this.MessageReceivedHandler);
                 }
                 catch { }
