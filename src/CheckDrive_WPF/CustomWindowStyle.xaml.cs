@@ -107,9 +107,9 @@ namespace CheckDrive_WPF
 
                 // The window state may change while the window is inactive, so the max/restore
                 // glyph is re-synced on every activation.
-                m_mainWindow.Activated += (d, e) => check();
+                m_mainWindow.Activated += (d, e) => UpdateMinMaxBox();
 
-                check();
+                UpdateMinMaxBox();
             }
         }
 
@@ -129,7 +129,7 @@ namespace CheckDrive_WPF
         /// <summary>
         ///     Check window related things (like ImgBox)
         /// </summary>
-        private void check()
+        private void UpdateMinMaxBox()
         {
             // Keeps the min/max button glyph matching the window: Restore when maximized, Maximize
             // otherwise.
@@ -156,7 +156,7 @@ namespace CheckDrive_WPF
         private void m_minMaxBox_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // Switches on the button's own mode rather than the window state, so the two must stay
-            // in step through check().
+            // in step through UpdateMinMaxBox().
             if(this.m_minMaxBox.Modus == MinMaxButton.ModusTyps.Maximize)
             {
                 this.m_mainWindow.WindowState = WindowState.Maximized;
@@ -175,7 +175,7 @@ namespace CheckDrive_WPF
             // button is held.
             if(e.LeftButton == MouseButtonState.Pressed)
             {
-                check();
+                UpdateMinMaxBox();
             }
         }
 
