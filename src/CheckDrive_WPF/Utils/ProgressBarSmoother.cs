@@ -18,7 +18,7 @@ namespace CheckDrive_WPF.Utils
         /// ProgressBar.Value is driven by the animation, which holds its end value. Bind this
         /// property instead of Value.
         /// </summary>
-        public static readonly DependencyProperty SmoothValueProperty = DependencyProperty.RegisterAttached("SmoothValue", typeof(Double), typeof(ProgressBarSmoother), new PropertyMetadata(0.0, changing));
+        public static readonly DependencyProperty SmoothValueProperty = DependencyProperty.RegisterAttached("SmoothValue", typeof(Double), typeof(ProgressBarSmoother), new PropertyMetadata(0.0, OnSmoothValueChanged));
         public static double GetSmoothValue(DependencyObject obj)
         {
             return (double)obj.GetValue(SmoothValueProperty);
@@ -27,7 +27,7 @@ namespace CheckDrive_WPF.Utils
         {
             obj.SetValue(SmoothValueProperty, value);
         }
-        private static void changing(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        private static void OnSmoothValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // Each change animates from the previous SmoothValue to the new one over 250 ms.
             // Compose lets a new change take over a running animation instead of cutting it off.
