@@ -219,8 +219,8 @@ namespace CheckDrive_WPF
                     break;
                 // CHECK FAILED
                 case 3:
-                    var fixedFailedDialog = new CheckFailureDialog(ScanOutput, _checkAlgorithm.ExitCode) { WindowStartupLocation = WindowStartupLocation.CenterScreen, WindowStyle = WindowStyle.None };
-                    fixedFailedDialog.DialogHeader.Title = G.Language.GetEntry("Dialog_CheckFailure_Title");
+                    var failureDialog = new CheckFailureDialog(ScanOutput, _checkAlgorithm.ExitCode) { WindowStartupLocation = WindowStartupLocation.CenterScreen, WindowStyle = WindowStyle.None };
+                    failureDialog.DialogHeader.Title = G.Language.GetEntry("Dialog_CheckFailure_Title");
                     // The e-mail is sent only when the feature is enabled and a non-blank
                     // recipient is stored, and it is sent before the blocking dialog appears.
                     var recipient = G.Sk.GetValue("EmailWarningRecipient", (string)null);
@@ -228,7 +228,7 @@ namespace CheckDrive_WPF
                     {
                         InformCustomerApi.SendEmail(recipient, Language.Instance.Email_Message);
                     }
-                    fixedFailedDialog.ShowDialog();
+                    failureDialog.ShowDialog();
                     break;
                 case -1:
                     break;
