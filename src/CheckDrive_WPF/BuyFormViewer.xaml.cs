@@ -32,11 +32,11 @@ namespace CheckDrive_WPF
             if (CheckDrive_WPF.Language.IsGermanStatic())
             {
                 // Changing Image if Language is German.
-                BitmapImage bi3 = new BitmapImage();
-                bi3.BeginInit();
-                bi3.UriSource = new Uri("pack://application:,,,/AbGui;component/Images/max_v2.png");
-                bi3.EndInit();
-                imagePerson.Source = bi3;
+                BitmapImage personImage = new BitmapImage();
+                personImage.BeginInit();
+                personImage.UriSource = new Uri("pack://application:,,,/AbGui;component/Images/max_v2.png");
+                personImage.EndInit();
+                imagePerson.Source = personImage;
             }
         }
 
