@@ -81,23 +81,23 @@ namespace CheckDrive_WPF.Controls
 
         private void notifybutton1_Click(object sender, RoutedEventArgs e)
         {
-            DefaultNotificationPopup upop = new DefaultNotificationPopup();
+            DefaultNotificationPopup popup = new DefaultNotificationPopup();
 
-            C.N.Balloon(upop);
+            C.N.Balloon(popup);
         }
 
         private void buttonLanguage_Click(object sender, RoutedEventArgs e)
         {
-            DefaultNotificationPopup upop = new DefaultNotificationPopup();
+            DefaultNotificationPopup popup = new DefaultNotificationPopup();
 
             BalloonModel model = new BalloonModel();
             model.ImageSourcePath = "pack://application:,,,/AbGui;component/Images/de.lang.png";
             model.Text = AbApi.LanguageStrings.Instance.LanguageFileUpdated;
             model.IsMainButtonVisible = false;
 
-            upop.DataContext = model;
+            popup.DataContext = model;
 
-            C.N.Balloon(upop);
+            C.N.Balloon(popup);
         }
 
         private void notifybutton2_Click(object sender, RoutedEventArgs e)
@@ -144,7 +144,7 @@ namespace CheckDrive_WPF.Controls
         private void button4_Click(object sender, RoutedEventArgs e)
         {
             G.log("Putting out a connection problem balloon");
-            NetworkIssuePopup upop = new NetworkIssuePopup(new BalloonModel()
+            NetworkIssuePopup popup = new NetworkIssuePopup(new BalloonModel()
             {
                 UniqueIgnoreKey = "NetworkIssue",
                 ButtonToolTipText = "Ensure that this program can access the internet, then click here to try again.",
@@ -157,7 +157,7 @@ namespace CheckDrive_WPF.Controls
                 })
             });
 
-            C.N.Balloon(upop, 20000);
+            C.N.Balloon(popup, 20000);
         }
 
         private void tryagainpressed()
@@ -201,15 +201,15 @@ namespace CheckDrive_WPF.Controls
             }
             catch (Exception exc)
             {
-                BugPopup upop = new BugPopup(new BugBalloonModel(exc));
+                BugPopup popup = new BugPopup(new BugBalloonModel(exc));
 
-                C.N.Balloon(upop, 20000);
+                C.N.Balloon(popup, 20000);
             }
         }
 
         private void button6_Click(object sender, RoutedEventArgs e)
         {
-            DefaultNotificationPopup upop = new DefaultNotificationPopup();
+            DefaultNotificationPopup popup = new DefaultNotificationPopup();
 
             BalloonModel model = new BalloonModel();
             model.Text = AbApi.LanguageStrings.Instance.RegistrationSuccessfulAppFree;
@@ -217,8 +217,8 @@ namespace CheckDrive_WPF.Controls
             model.IsMainButtonVisible = false;
             model.ImageSourcePath = "pack://application:,,,/AbGui;component/Images/Check-256.png";
 
-            upop.DataContext = model;
-            C.N.Balloon(upop, 60000);
+            popup.DataContext = model;
+            C.N.Balloon(popup, 60000);
         }
 
         /// <summary>
