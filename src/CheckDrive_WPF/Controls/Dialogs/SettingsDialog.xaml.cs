@@ -124,8 +124,8 @@ namespace CheckDrive_WPF.Controls.Dialogs
                 }
                 set
                 {
-                    double d = TimeSpan.FromMinutes(value).TotalMilliseconds;
-                    G.Sk.SetEntry("SmartDataCheckIntervall", d);
+                    double milliseconds = TimeSpan.FromMinutes(value).TotalMilliseconds;
+                    G.Sk.SetEntry("SmartDataCheckIntervall", milliseconds);
                     _checkingIntervall = value;
                     InvokePropertyChanged("CheckingIntervall");
                     BackgroundGuard.Instance.ReloadFromConfig();
