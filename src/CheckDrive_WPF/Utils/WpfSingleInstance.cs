@@ -63,7 +63,7 @@ namespace CheckDrive_WPF.Utils
                 ewh = new EventWaitHandle(false, EventResetMode.AutoReset, uniquePerUserApplicationName);
 
                 // Register callback, this will receive the notification that signals this event, and call it
-                ThreadPool.RegisterWaitForSingleObject(ewh, waitOrTimerCallback,
+                ThreadPool.RegisterWaitForSingleObject(ewh, BringMainWindowToFront,
                     app, -1, false);
 
                 ewh.Close();
@@ -78,7 +78,7 @@ namespace CheckDrive_WPF.Utils
         }
 
         // the outside world can set us as the foreground window on a new attempt to load.
-        private static void waitOrTimerCallback(Object state, bool timedOut)
+        private static void BringMainWindowToFront(Object state, bool timedOut)
         {
 
             // The Application handed to Make.
