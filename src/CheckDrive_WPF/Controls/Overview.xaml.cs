@@ -69,11 +69,11 @@ namespace CheckDrive_WPF.Controls
             MessageBoxResult res = MessageBox.Show("Use the changed default.lang and de.lang to put changes into Language.cs?", "Refit Language.cs file?", MessageBoxButton.YesNo);
             if (res == MessageBoxResult.Yes)
             {
-                string improver_exe = Directory.GetParent(G.GetAppDirectory()).Parent.FullName + "\\lang\\LanguageFileWriter.exe";
+                string languageFileWriterExe = Directory.GetParent(G.GetAppDirectory()).Parent.FullName + "\\lang\\LanguageFileWriter.exe";
 
                 // Process.Start does not wait, so the "Done" box appears as soon as the writer is
                 // launched, not when it finishes.
-                Process.Start(improver_exe);
+                Process.Start(languageFileWriterExe);
 
                 MessageBox.Show("Done. \n\nReload Language.cs if Visual Studio asks you. When you have rebuilt the project the header should be different..", "Done refitting Language.cs", MessageBoxButton.OK);
             }
@@ -81,23 +81,23 @@ namespace CheckDrive_WPF.Controls
 
         private void notifybutton1_Click(object sender, RoutedEventArgs e)
         {
-            DefaultNotificationPopup upop = new DefaultNotificationPopup();
+            DefaultNotificationPopup popup = new DefaultNotificationPopup();
 
-            C.N.Balloon(upop);
+            C.N.Balloon(popup);
         }
 
         private void buttonLanguage_Click(object sender, RoutedEventArgs e)
         {
-            DefaultNotificationPopup upop = new DefaultNotificationPopup();
+            DefaultNotificationPopup popup = new DefaultNotificationPopup();
 
             BalloonModel model = new BalloonModel();
             model.ImageSourcePath = "pack://application:,,,/AbGui;component/Images/de.lang.png";
             model.Text = AbApi.LanguageStrings.Instance.LanguageFileUpdated;
             model.IsMainButtonVisible = false;
 
-            upop.DataContext = model;
+            popup.DataContext = model;
 
-            C.N.Balloon(upop);
+            C.N.Balloon(popup);
         }
 
         private void notifybutton2_Click(object sender, RoutedEventArgs e)
@@ -130,21 +130,21 @@ namespace CheckDrive_WPF.Controls
         /// </summary>
         private void OnSocialPopupClick(object sender, RoutedEventArgs e)
         {
-            int num = C.IncrementDownloadCounter();
-            int count = num % 5;
-            int num2 = 4 - count;
-            if (num2 == 0)
+            int counter = C.IncrementDownloadCounter();
+            int count = counter % 5;
+            int toGo = 4 - count;
+            if (toGo == 0)
             {
-                num2 = 5;
+                toGo = 5;
             }
 
-            this.buttonSocial.Content = num2.ToString() + " to go";
+            this.buttonSocial.Content = toGo.ToString() + " to go";
         }
 
         private void button4_Click(object sender, RoutedEventArgs e)
         {
             G.log("Putting out a connection problem balloon");
-            NetworkIssuePopup upop = new NetworkIssuePopup(new BalloonModel()
+            NetworkIssuePopup popup = new NetworkIssuePopup(new BalloonModel()
             {
                 UniqueIgnoreKey = "NetworkIssue",
                 ButtonToolTipText = "Ensure that this program can access the internet, then click here to try again.",
@@ -157,7 +157,7 @@ namespace CheckDrive_WPF.Controls
                 })
             });
 
-            C.N.Balloon(upop, 20000);
+            C.N.Balloon(popup, 20000);
         }
 
         private void tryagainpressed()
@@ -201,15 +201,15 @@ namespace CheckDrive_WPF.Controls
             }
             catch (Exception exc)
             {
-                BugPopup upop = new BugPopup(new BugBalloonModel(exc));
+                BugPopup popup = new BugPopup(new BugBalloonModel(exc));
 
-                C.N.Balloon(upop, 20000);
+                C.N.Balloon(popup, 20000);
             }
         }
 
         private void button6_Click(object sender, RoutedEventArgs e)
         {
-            DefaultNotificationPopup upop = new DefaultNotificationPopup();
+            DefaultNotificationPopup popup = new DefaultNotificationPopup();
 
             BalloonModel model = new BalloonModel();
             model.Text = AbApi.LanguageStrings.Instance.RegistrationSuccessfulAppFree;
@@ -217,8 +217,8 @@ namespace CheckDrive_WPF.Controls
             model.IsMainButtonVisible = false;
             model.ImageSourcePath = "pack://application:,,,/AbGui;component/Images/Check-256.png";
 
-            upop.DataContext = model;
-            C.N.Balloon(upop, 60000);
+            popup.DataContext = model;
+            C.N.Balloon(popup, 60000);
         }
 
         /// <summary>

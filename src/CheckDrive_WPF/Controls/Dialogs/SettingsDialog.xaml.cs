@@ -30,7 +30,7 @@ namespace CheckDrive_WPF.Controls.Dialogs
                 // works but hears no settings messages.
                 try
                 {
-                    m_messageReceiver = new MessageReceiver("CheckDriveBackgrondGuard");
+                    m_messageReceiver = new MessageReceiver(BackgroundGuard.Channel);
                     m_messageReceiver.StartListening(this.MessageReceivedHandler);
                 }
                 catch { }
@@ -124,8 +124,8 @@ namespace CheckDrive_WPF.Controls.Dialogs
                 }
                 set
                 {
-                    double d = TimeSpan.FromMinutes(value).TotalMilliseconds;
-                    G.Sk.SetEntry("SmartDataCheckIntervall", d);
+                    double milliseconds = TimeSpan.FromMinutes(value).TotalMilliseconds;
+                    G.Sk.SetEntry("SmartDataCheckIntervall", milliseconds);
                     _checkingIntervall = value;
                     InvokePropertyChanged("CheckingIntervall");
                     BackgroundGuard.Instance.ReloadFromConfig();
