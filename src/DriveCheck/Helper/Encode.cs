@@ -31,12 +31,12 @@ namespace DriveCheck.Helper
             return null;
          }
       
-         byte[] utf8Bytes = Encoding.Convert( encodingSource, encodingDestination, bytes );
+         byte[] unicodeBytes = Encoding.Convert( encodingSource, encodingDestination, bytes );
       
          // The char count is taken with the source encoding over the converted bytes, so it can
          // differ from what GetChars writes.
-         char[] destinationChars = new char[encodingSource.GetCharCount( utf8Bytes, 0, utf8Bytes.Length )];
-         encodingDestination.GetChars( utf8Bytes, 0, utf8Bytes.Length, destinationChars, 0 );
+         char[] destinationChars = new char[encodingSource.GetCharCount( unicodeBytes, 0, unicodeBytes.Length )];
+         encodingDestination.GetChars( unicodeBytes, 0, unicodeBytes.Length, destinationChars, 0 );
          string result = new string( destinationChars );
 
          // Null characters left in the buffer are removed before the line break is appended, so
