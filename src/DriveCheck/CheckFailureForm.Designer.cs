@@ -126,7 +126,7 @@ namespace DriveCheck
             this.commandLinkInternet.Tag = "";
             this.commandLinkInternet.Text = "Internet befragen";
             this.commandLinkInternet.UseVisualStyleBackColor = true;
-            this.commandLinkInternet.Click += new System.EventHandler(this.commandLink3_Click);
+            this.commandLinkInternet.Click += new System.EventHandler(this.commandLinkInternet_Click);
             // 
             // commandLinkIgnore
             // 
@@ -142,7 +142,7 @@ namespace DriveCheck
             this.commandLinkIgnore.Tag = "";
             this.commandLinkIgnore.Text = "Fehler Ignorieren";
             this.commandLinkIgnore.UseVisualStyleBackColor = true;
-            this.commandLinkIgnore.Click += new System.EventHandler(this.commandLink2_Click);
+            this.commandLinkIgnore.Click += new System.EventHandler(this.commandLinkIgnore_Click);
             // 
             // commandLinkRestart
             // 
@@ -158,7 +158,7 @@ namespace DriveCheck
             this.commandLinkRestart.Tag = "";
             this.commandLinkRestart.Text = "Fehler bei Systemstart beheben";
             this.commandLinkRestart.UseVisualStyleBackColor = true;
-            this.commandLinkRestart.Click += new System.EventHandler(this.commandLink1_Click);
+            this.commandLinkRestart.Click += new System.EventHandler(this.commandLinkRestart_Click);
             // 
             // groupControl1
             // 

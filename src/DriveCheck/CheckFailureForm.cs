@@ -49,20 +49,20 @@ namespace DriveCheck
         /// </summary>
         private void ExtractErrors(IEnumerable<string> output, int returnValue)
         {
-            bool isContainingErrorPercent = false;
-            bool errorSearchEnabled = false;
+            bool hasUnignoredErrors = false;
+            bool hasErrorLines = false;
             foreach (var line in output)
             {
                 if (line != null && isErrorPercentLine(line))
                 {
-                    errorSearchEnabled = true;
+                    hasErrorLines = true;
                     string modifiedMessage = stringPosition;
                     modifiedMessage += " " + GetPositionFromMessage(line) + " : ";
                     modifiedMessage += GetErrorMessage(line);
                     if (!ErrorMessageSaved(modifiedMessage))
                     {
                         listBoxErrors.Items.Add(modifiedMessage);
-                        isContainingErrorPercent = true;
+                        hasUnignoredErrors = true;
                     }
 
                     // Every error is kept here, ignored or not, so Ignore renews all of them. The
@@ -75,19 +75,19 @@ namespace DriveCheck
                 }
             }
 
-            if (errorSearchEnabled)
+            if (hasErrorLines)
             {
                 // The form is hidden only when every error line is already on a still-valid ignore
                 // list.
-                dontShowThisForm = !isContainingErrorPercent;
+                dontShowThisForm = !hasUnignoredErrors;
             }
             else
             {
-                foreach (string t in output)
+                foreach (string line in output)
                 {
-                    if (t != null)
+                    if (line != null)
                     {
-                        String modifiedMessage = t.Replace("\r\n", "");
+                        String modifiedMessage = line.Replace("\r\n", "");
                         listBoxErrors.Items.Add(modifiedMessage);
                     }
                 }
@@ -211,7 +211,7 @@ namespace DriveCheck
             // Only the digits right after the first '(' are taken, so "18 (86412)   Index ..."
             // gives "86412". A non-digit in that position gives "".
             int index = line.IndexOf('(');
-            string filled = "";
+            string digits = "";
             for (int i = index + 1; i < line.Length; i++)
             {
                 if (!isNumber(line[i]))
@@ -219,9 +219,9 @@ namespace DriveCheck
                     break;
                 }
 
-                filled += line[i];
+                digits += line[i];
             }
-            return filled;
+            return digits;
         }
 
         private static bool isErrorPercentLine(String line)
@@ -309,13 +309,13 @@ namespace DriveCheck
             return DialogResult.No;
         }
 
-        private void commandLink1_Click(object sender, System.EventArgs e)
+        private void commandLinkRestart_Click(object sender, System.EventArgs e)
         {
             result = DialogResult.Yes;
             Close();
         }
 
-        private void commandLink2_Click(object sender, System.EventArgs e)
+        private void commandLinkIgnore_Click(object sender, System.EventArgs e)
         {
             var allErrors = new List<string>();
             foreach (string err in errorMessages)
@@ -344,16 +344,16 @@ namespace DriveCheck
 
             string saveErrors = "";
             bool first = true;
-            foreach (string allError in allErrors)
+            foreach (string error in allErrors)
             {
                 if (first)
                 {
-                    saveErrors += allError;
+                    saveErrors += error;
                     first = false;
                 }
                 else
                 {
-                    saveErrors += "#" + allError;
+                    saveErrors += "#" + error;
                 }
             }
 
@@ -368,7 +368,7 @@ namespace DriveCheck
             Close();
         }
 
-        private void commandLink3_Click(object sender, System.EventArgs e)
+        private void commandLinkInternet_Click(object sender, System.EventArgs e)
         {
             // words is already escaped and joined with '+', so it goes into q unchanged.
             String link = "http://www.google." + deOrCom + "/search?q=" + words + "&meta=";
