@@ -149,8 +149,8 @@ namespace DriveCheck.Check {
 		/// <summary>
 		/// Der Konstruktor...
 		/// </summary>
-		public DriveCheckAlgorithm(LanguageInfo l)
-		{language = l;progressAsPercent = 0;processOutput = new List<string>();}
+		public DriveCheckAlgorithm(LanguageInfo language)
+		{this.language = language;progressAsPercent = 0;processOutput = new List<string>();}
 
 		/// <summary>
 		/// Die Methode steuert den externen Algorithmus an.
@@ -241,15 +241,15 @@ namespace DriveCheck.Check {
 			/* Unbedingt dies kompletten Abschnitt synchronisieren, da er von zwei Threads aus aufgerufen wird,
 			 * den Haupt-Thread und dem der chkdsk überprüft.
 			 * */
-			string s = Encode.ToUnicode(dataReceivedArgs.Data);
+			string line = Encode.ToUnicode(dataReceivedArgs.Data);
 			// Output lines arrive on thread-pool threads; the lock keeps list, phase, progress and
 			// the raised event consistent for each line.
 			lock(this.syncLock)
 			{
-				processOutput.Add(s);
-				MatchLine(s);
+				processOutput.Add(line);
+				MatchLine(line);
 				// GUI über neue Zeile informieren.
-				NewLineReceived(new NewLineReceivedEventArgs(s, phaseOfChkDsk, progressAsPercent));
+				NewLineReceived(new NewLineReceivedEventArgs(line, phaseOfChkDsk, progressAsPercent));
 			}
 		}
 
@@ -286,9 +286,9 @@ namespace DriveCheck.Check {
 			{
 				// Stays 0 if parsing fails, and the range check below rejects 0, so progress keeps
 				// its last value.
-				int inputData = 0;
+				int percent = 0;
 				try
-				{inputData = int.Parse(match.Value);}
+				{percent = int.Parse(match.Value);}
 				catch (Exception)
 				{/*progressAsPercent identisch zum letzten Wert, zu keiner Zeit umspringen*/}
 
@@ -302,9 +302,9 @@ namespace DriveCheck.Check {
 				// Der Grund hierfür ist, dass der Prozentwert von chkdsk immer wieder von 0.00% startet. Wird der Prozentwert angenommen,
 				// würde dies ein wildes Hin- und Herspringen des Fortschrittsbalkens bedeuten, was einem Anwender sehr unprofessionell vorkommt,
 				// und wirklich nicht angebracht ist.
-				if (inputData > 0 && inputData <= 100)
-					if ((inputData / 3) + (33 * (phaseOfChkDskNumber - 1)) > progressAsPercent)
-						progressAsPercent = (inputData / 3) + (33 * (phaseOfChkDskNumber - 1));
+				if (percent > 0 && percent <= 100)
+					if ((percent / 3) + (33 * (phaseOfChkDskNumber - 1)) > progressAsPercent)
+						progressAsPercent = (percent / 3) + (33 * (phaseOfChkDskNumber - 1));
 			}
 		}
 

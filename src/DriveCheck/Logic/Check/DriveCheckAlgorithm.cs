@@ -167,12 +167,12 @@ namespace DriveCheck.Logic.Check
         /// </summary>
         private void DataReceived(object sender, DataReceivedEventArgs dataReceivedArgs)
         {
-            string output = Encode.ToUnicode(dataReceivedArgs.Data);
+            string line = Encode.ToUnicode(dataReceivedArgs.Data);
             lock (this.syncLock)
             {
-                this.processOutput.Add(output);
-                this.MatchLine(output);
-                NewLineReceived(new NewLineReceivedEventArgs(output, phaseOfChkDsk, progressAsPercent));
+                this.processOutput.Add(line);
+                this.MatchLine(line);
+                NewLineReceived(new NewLineReceivedEventArgs(line, phaseOfChkDsk, progressAsPercent));
             }
         }
 
@@ -190,42 +190,42 @@ namespace DriveCheck.Logic.Check
             }
 
             // This pattern also serves versions below 62, not only drive type 2.
-            Regex newRegex = new Regex(@"^(\s[0-9]|[0-9]{2})");
+            Regex progressRegex = new Regex(@"^(\s[0-9]|[0-9]{2})");
             if (_windowsVersion >= 62 && _driveType != 2)
             {
-                newRegex = new Regex(@"(\d+)%; ETA");
+                progressRegex = new Regex(@"(\d+)%; ETA");
             }
             else if (_windowsVersion >= 62 && _driveType == 2)
             {
-                newRegex = new Regex(@"^(\s[0-9]|[0-9]{2})");
+                progressRegex = new Regex(@"^(\s[0-9]|[0-9]{2})");
             }
             
-            G.log(newRegex.ToString());
-            MatchCollection matches = newRegex.Matches(outputLine);
+            G.log(progressRegex.ToString());
+            MatchCollection matches = progressRegex.Matches(outputLine);
 
             if (matches.Count != 0)
             {
-                int val = 0;
+                int percent = 0;
                 try
                 {
                     G.log("raw: " + matches[0].Value);                    
                     if (_windowsVersion >= 62 && _driveType != 2)
                     {
-                        val = int.Parse(matches[0].Value.Remove(matches[0].Length - 6));
+                        percent = int.Parse(matches[0].Value.Remove(matches[0].Length - 6));
                     }
                     else
                     {
-                        val = int.Parse(matches[0].Value);
+                        percent = int.Parse(matches[0].Value);
                     }
 
-                    G.log("Val: " + val);
+                    G.log("Val: " + percent);
                 }
                 catch (Exception exc)
                 {
                     G.log(exc);
                 }
 
-                progressAsPercent = val;
+                progressAsPercent = percent;
             }
             else
             {
