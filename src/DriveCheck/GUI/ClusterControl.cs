@@ -115,12 +115,11 @@ namespace DriveCheck.GUI {
         /// <param name="clId"></param>
         public void changeCluster (Win32Helper.FileClusters cluster, ClusterType clType) {
             foreach(Win32Helper.Extent extent in cluster.Extents) {
-                Win32Helper.Extent currentExtent = extent;
                 int cldKey;
                 try {
                     // Same mapping as buildMap: key = cluster / range size, so cluster 5400 with
                     // size 1800 is key 3.
-                    cldKey = (int)(currentExtent.LCN.LowWORD / ClustersPerRangeAbsolute);
+                    cldKey = (int)(extent.LCN.LowWORD / ClustersPerRangeAbsolute);
                 } catch(DivideByZeroException) { // should never hit this
                     // Ends the loop, so the remaining extents are not queued.
                     break;
@@ -277,9 +276,8 @@ namespace DriveCheck.GUI {
             // Reads the list stored by buildMap, so buildMap must be called first; the scan
             // repeats buildMap's.
             foreach(Win32Helper.VolumeFreeClusters range in volumeFreeClusters) {
-                Win32Helper.VolumeFreeClusters currentRange = range;
-                long length = currentRange.ClusterCount;
-                long start = currentRange.startLCN.LowWORD;
+                long length = range.ClusterCount;
+                long start = range.startLCN.LowWORD;
 
                 while(length >= ClustersPerRangeAbsolute) {
                     int rangeKey;
@@ -308,7 +306,7 @@ namespace DriveCheck.GUI {
             List<SeriesPoint> contPoints = new List<SeriesPoint>();
 
             clusterKey = 0;
-            int key2 = 0;
+            int mapKey = 0;
             for(int i = 0; i < Rows; i++) {
                 for(int j = 0; j < RangesPerRow; j++) {
 
@@ -316,22 +314,22 @@ namespace DriveCheck.GUI {
 
                     // Free takes precedence; other ranges up to and including key are drawn
                     // contiguous, later ones used.
-                    if(freeRanges.Contains(key2)) {
+                    if(freeRanges.Contains(mapKey)) {
                         freePoints.Add(p);
                         ClusterRange cr = new ClusterRange(ClusterType.free, p);
-                        mainMapRanges.Add(key2, cr);
-                    } else if(key2 > key) { 
+                        mainMapRanges.Add(mapKey, cr);
+                    } else if(mapKey > key) { 
                         usedPoints.Add(p);
                         ClusterRange cr = new ClusterRange(ClusterType.used, p);
-                        mainMapRanges.Add(key2, cr);                        
+                        mainMapRanges.Add(mapKey, cr);                        
                     } else {
                         contPoints.Add(p);
                         ClusterRange cr = new ClusterRange(ClusterType.contiguos, p);
-                        mainMapRanges.Add(key2, cr);                        
+                        mainMapRanges.Add(mapKey, cr);                        
                     }
                  
                     clusterKey += ClustersPerRangeAbsolute;
-                    key2++;
+                    mapKey++;
                 }
                 
                 clusterKey = 0;
@@ -358,9 +356,8 @@ namespace DriveCheck.GUI {
             ArrayList freeRanges = new ArrayList(); 
 
             foreach(Win32Helper.VolumeFreeClusters range in volumeFreeClusters) {
-                Win32Helper.VolumeFreeClusters currentRange = range;                
-                long length = currentRange.ClusterCount;
-                long start = currentRange.startLCN.LowWORD;
+                long length = range.ClusterCount;
+                long start = range.startLCN.LowWORD;
 
                 // Only whole, aligned ranges count as free. With size 1800, start 2000 and length
                 // 5000, start skips to 3600 leaving 3400, key 2 is marked, 1600 remain and the
