@@ -242,10 +242,10 @@ namespace DriveCheck.Tips
             {
 
 
-                TimeSpan tp = DateTime.Now - ds.lastDefrag;
+                TimeSpan age = DateTime.Now - ds.lastDefrag;
                 // An entry whose lastDefrag is exactly 35 days old or older is dropped, e.g. one
                 // defragged 40 days ago.
-                if (tp.TotalDays >= 35)
+                if (age.TotalDays >= 35)
                 {
                     oldDrives.Add(ds);
                 }

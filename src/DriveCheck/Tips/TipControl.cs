@@ -71,10 +71,10 @@ namespace DriveCheck.Tips
             try
             {
                 LoadSaveSchedule sched = new LoadSaveSchedule();
-                object tmp = sched.GetLastDefragOfDrive(new VolumeInfoForIdentification(volName, info.TotalSize, info.DriveFormat));
-                if (tmp != null)
+                object lastDefrag = sched.GetLastDefragOfDrive(new VolumeInfoForIdentification(volName, info.TotalSize, info.DriveFormat));
+                if (lastDefrag != null)
                 {
-                    DateTime dt = (DateTime)tmp;
+                    DateTime dt = (DateTime)lastDefrag;
                     TimeSpan timeSinceLastDefrag = DateTime.Now - dt;
 
                     // For example, a defrag 15.5 days ago gives yellow, and one 24.2 days ago
@@ -171,18 +171,18 @@ namespace DriveCheck.Tips
         /// Replaces the control's super tooltip with a title and body looked up for the given
         /// state.
         /// </summary>
-        private void SetToolTip(Control control, String languageString, TipEnum setTip)
+        private void SetToolTip(Control control, String keyPrefix, TipEnum status)
         {
             // The light of the box that the tooltip belongs to.
             Image img = control == grpGarbageStatus ? tipImgGarbage.TipImg : control == grpDriveStatus ? tipImgErrors.TipImg : tipImgFragmentation.TipImg;
             DevExpress.Utils.ToolTipTitleItem titleItem1 = new DevExpress.Utils.ToolTipTitleItem();
             titleItem1.Appearance.Image = img;
             titleItem1.Appearance.Options.UseImage = true;
-            titleItem1.Text = language.GetEntry(languageString + "Title." + setTip.ToString().ToLower());
+            titleItem1.Text = language.GetEntry(keyPrefix + "Title." + status.ToString().ToLower());
 
             DevExpress.Utils.ToolTipItem toolTipItem1 = new DevExpress.Utils.ToolTipItem();
             toolTipItem1.LeftIndent = 6;
-            toolTipItem1.Text = language.GetEntry(languageString + "." + setTip.ToString().ToLower());
+            toolTipItem1.Text = language.GetEntry(keyPrefix + "." + status.ToString().ToLower());
 
             DevExpress.Utils.SuperToolTip superToolTip1 = new DevExpress.Utils.SuperToolTip();
             superToolTip1.Items.Add(titleItem1);

@@ -113,13 +113,13 @@ namespace DriveCheck.Tips
         /// example, exactly 7 days is yellow. A date in the future gives a negative span and so
         /// green.
         /// </summary>
-        private static WashAndGoStatus GetStatusFromTimeSpan(TimeSpan sp)
+        private static WashAndGoStatus GetStatusFromTimeSpan(TimeSpan age)
         {
-            if (sp < TimeSpan.FromDays(7))
+            if (age < TimeSpan.FromDays(7))
             {
                 return WashAndGoStatus.STATUS_GREEN;
             }
-            else if (sp < TimeSpan.FromDays(20))
+            else if (age < TimeSpan.FromDays(20))
             {
                 return WashAndGoStatus.STATUS_YELLOW;
             }
