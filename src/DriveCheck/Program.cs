@@ -165,9 +165,9 @@ namespace DriveCheck
             System.Diagnostics.Process.Start(path);
         }
 
-        private static void UIThreadException(object sender, ThreadExceptionEventArgs t)
+        private static void UIThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            BugreportManagerCall(t.Exception);
+            BugreportManagerCall(e.Exception);
         }
 
         private static void UnhandledException(object sender, UnhandledExceptionEventArgs e)
