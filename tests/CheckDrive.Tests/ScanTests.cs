@@ -40,7 +40,7 @@ namespace CheckDrive.Tests
 
             public void QueueScan(ScanConfiguration sc) => Queued.Add(sc);
 
-            public Task<(int result, string scanLogPath)> Scan(ScanConfiguration sc) => throw new NotSupportedException();
+            public Task<(int exitCode, string scanLogPath)> Scan(ScanConfiguration sc) => throw new NotSupportedException();
 
             public void Run(int exitCode)
             {

@@ -20,8 +20,8 @@ namespace CheckDrive.Interfaces
         void QueueScan(ScanConfiguration sc);
 
         /// <summary>
-        /// Returns the scan's result code together with the path of the scan log it wrote.
+        /// Returns the scan's exit code together with the path of the scan log it wrote.
         /// </summary>
-        Task<(int result, string scanLogPath)> Scan(ScanConfiguration sc);
+        Task<(int exitCode, string scanLogPath)> Scan(ScanConfiguration sc);
     }
 }

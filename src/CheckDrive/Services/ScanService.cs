@@ -21,7 +21,7 @@ public class ScanService : EventWaitHandleService, IScanService
 {
     public delegate void NewLineEventHandler(NewLineReceivedEventArgs args);
 
-    public delegate void ScanResultEventHandler(ScanConfiguration scan, (int returnCode, string scanLogPath) result);
+    public delegate void ScanResultEventHandler(ScanConfiguration scan, (int exitCode, string scanLogPath) result);
 
     private readonly IAbLog _log;
     private readonly IMessageHub _messageHub;
@@ -131,7 +131,7 @@ public class ScanService : EventWaitHandleService, IScanService
                 {
                     OnScanStarted?.Invoke(this, sc);
                     ScanActive = true;
-                    (int returnCode, string scanLogPath) result = await Scan(sc);
+                    (int exitCode, string scanLogPath) result = await Scan(sc);
                     // The partition sets its final status first, so ScanFinished subscribers (the
                     // drive's badge) no longer see it scanning.
                     OnScanFinished?.Invoke(sc, result);
