@@ -131,14 +131,10 @@ namespace CheckDrive.ViewModel.ViewModels
             get => _life;
             private set
             {
-                var oldValue = _life;
                 if (SetProperty(ref _life, value))
                 {
                     // Every change to Life is persisted per PnpDeviceId so it survives restarts.
                     App.Settings.DeviceLifeDictionary[PnpDeviceId] = _life;
-
-                    var oldState = HealthStateHelper.GetState(oldValue);
-                    var currentState = HealthStateHelper.GetState(_life);
                 }
             }
         }
@@ -146,14 +142,7 @@ namespace CheckDrive.ViewModel.ViewModels
         public int Temperature
         {
             get => _temperature;
-            set
-            {
-                if (SetProperty(ref _temperature, value))
-                {
-                    var oldTemperature = _temperature;
-                    _ = App.Settings.UpperTemperatureThreshold;
-                }
-            }
+            set => SetProperty(ref _temperature, value);
         }
 
         public ObservableCollection<SmartAttributeViewModel> SmartAttributeViewModels { get; set; } = new();
