@@ -67,8 +67,7 @@ public class TaskSchedulerService : ITaskSchedulerService
         {
             _log?.Info($"Creating scheduled task '{taskName}', {_exePath}");
 
-            // The first trigger is today at the configured time of day. WeekInterval is cast to
-            // short, so values over 32767 overflow.
+            // The first trigger is today at the configured time of day.
             var trigger = new WeeklyTimeTrigger(DateTime.Today.Add(config.TimeOfDay),
                 (short)config.WeekInterval,
                 GetTriggerDays(config.DaysOfWeek),

@@ -185,7 +185,7 @@ namespace DriveCheck.Tips
         }
 
         /// <summary>
-        /// Returns the full line beginning with lastScan=
+        /// Returns the text after lastScan= on its line
         /// </summary>
         private static String getDateLine(string filename)
         {

@@ -288,7 +288,7 @@ namespace CheckDrive.ViewModel.ViewModels
                 // so a reading from an earlier update cannot carry over.
                 currentDriveViewModel.Temperature = int.MinValue;
 
-                // Attributes of type None are never updated or added to the view model.
+                // Attributes of type Undefined are never updated or added to the view model.
                 foreach (var attribute in drive.SmartAttributes.Where(x => !x.Type.Equals(SmartAttributeType.Undefined)))
                 {
                     // Matched by Id. An Id not yet present gets a new view model, so the
