@@ -13,16 +13,16 @@ namespace Controller
         private const string BACKGROUND_GUARD_TASK_NAME = "BACKGROUND_GUARD_TASK_NAME";
 
         private readonly string applicationName;
-        private readonly string executionPath;
+        private readonly string executionDirectory;
         private readonly SettingsKeeper settingsKeeper;
 
-        public AutostartManager(string appName, string executionPath, SettingsKeeper sk)
+        public AutostartManager(string appName, string executionPath, SettingsKeeper settingsKeeper)
         {
             this.applicationName = appName;
             // Only the directory is kept; the task's program path is rebuilt from it as directory
             // plus applicationName plus ".exe".
-            this.executionPath = Path.GetDirectoryName(executionPath);
-            this.settingsKeeper = sk;
+            this.executionDirectory = Path.GetDirectoryName(executionPath);
+            this.settingsKeeper = settingsKeeper;
         }
 
         /// <summary>
@@ -64,12 +64,12 @@ namespace Controller
                 {
                     try
                     {
-                        Task t = new Task(applicationName, Path.Combine(this.executionPath, applicationName + ".exe"), "-m", "");
-                        t.CreateLogonTrigger(null, true);
-                        t.RegisterTask(true, false, true, null, "");
+                        Task task = new Task(applicationName, Path.Combine(this.executionDirectory, applicationName + ".exe"), "-m", "");
+                        task.CreateLogonTrigger(null, true);
+                        task.RegisterTask(true, false, true, null, "");
                         // Stores the name reported by the registered task, so later checks and
                         // deletion use that name.
-                        settingsKeeper.SetEntry(BACKGROUND_GUARD_TASK_NAME, t.GetTaskName());
+                        settingsKeeper.SetEntry(BACKGROUND_GUARD_TASK_NAME, task.GetTaskName());
                     }
                     catch (TaskNotRunningException) { /* ignored */ }
                 }
